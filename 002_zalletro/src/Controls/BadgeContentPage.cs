@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace zalletro.Controls
+{
+    /// <summary>
+    /// Behaves exactly as ContentPage; only the type differs.
+    /// </summary>
+    public class BadgeContentPage : ContentPage
+    {
+        public BadgeContentPage()
+        {
+        }
+    }
+}
