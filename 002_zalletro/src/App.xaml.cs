@@ -8,7 +8,6 @@ using zalletro.Controls;
 using zalletro.Messages;
 using zalletro.Pages;
 using zalletro.Services;
-using WfadClient.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using AppCompatApplication = Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.Application;

@@ -27,12 +27,15 @@ namespace zalletro.Controls
             /// CustomAdSizes.
             /// </summary>
             Standardbanner = 0,
+            Banner = Standardbanner,
             LargeBanner = 1,
             MediumRectangle = 2,
             FullBanner = 3,
             Leaderboard = 4,
             SmartBannerPortrait = 5,
+            SmartBanner = SmartBannerPortrait,
             CustomAdSizes = 6,
+            Adaptive = AdaptiveBannerAdSize,
             AdaptiveBannerAdSize = 7
         }
         public static readonly BindableProperty AdUnitIdProperty = BindableProperty.Create(

@@ -12,9 +12,7 @@ using zalletro.Services;
 
 using Microsoft.AppCenter.Crashes;
 
-using Image9patch;
 using Rg.Plugins.Popup.Extensions;
-using zalletro.Helpers;
 using System.IO;
 
 namespace zalletro.Controls

@@ -1,5 +1,4 @@
 using System;
-using WfadClient.Screenings;
 using zalletro.ViewModels;
 using zalletro.Effects;
 

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Rg.Plugins.Popup.Services;
 using zalletro.ViewModels;
-using zalletro.Views;
 
 namespace zalletro.Messages
 {
@@ -166,7 +165,7 @@ namespace zalletro.Messages
         /// <summary>
         /// accuracyRating is stored as given, with no range check.
         /// </summary>
-        public LocationMessage(object sender, GeoLocation location, int accuracyRating)
+        public LocationMessage(object sender, GeoLocation location, int accuracyRating = 0)
             : base(sender)
         {
             this.Location = location;
@@ -184,7 +183,7 @@ namespace zalletro.Messages
     /// </summary>
     public class CoarseLocationMessage : Message
     {
-        public CoarseLocationMessage(object sender, GeoLocation location, int accuracyRating)
+        public CoarseLocationMessage(object sender, GeoLocation location, int accuracyRating = 0)
             : base(sender)
         {
             this.Location = location;

@@ -606,7 +606,7 @@ namespace zalletro.Models
                 // ID later does not reload. A null result is not kept, so the next access asks the
                 // service again.
                 if (this._MapPoints == null)
-                    this._MapPoints = this._workoutService.GetPoints(this.WorkoutHistoryID);
+                    this._MapPoints = this._workoutService.GetPoints(this.WorkoutHistoryID, 0, 0);
 
                 return this._MapPoints;
             }

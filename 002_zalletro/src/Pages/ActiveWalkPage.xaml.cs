@@ -145,7 +145,7 @@ namespace zalletro.Pages
 				{
 					// Bounds are built from a copy of the positions, so the whole route fits in
 					// the image.
-					var bounds = Bounds.FromPositions(new List<Position>(_polyline.Positions));
+					var bounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(new List<Position>(_polyline.Positions));
 					map.CameraMoveStarted -= Map_CameraMoveStarted;
 					var stream = await Utils.TakeSnapshotOnMapLoaded(map, bounds);
 					map.CameraMoveStarted += Map_CameraMoveStarted;

@@ -143,7 +143,7 @@ namespace zalletro.Pages
                                 allPolyline.Positions.Add(newPosition);
                             }
 
-                            Bounds bound = Bounds.FromPositions(allPolyline.Positions);
+                            Bounds bound = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(allPolyline.Positions);
 
                             await ThreadHelper.RunOnMainThreadAync(async () =>
                             {
@@ -166,7 +166,7 @@ namespace zalletro.Pages
                                 positions.Add(new Position(point.Lat, point.Long));
                             }
 
-                            Bounds bound = Bounds.FromPositions(positions);
+                            Bounds bound = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(positions);
 
                             var stream = await Utils.TakeSnapshotOnMapLoaded(SnapShotMap, bound);
 

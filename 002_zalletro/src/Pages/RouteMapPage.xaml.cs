@@ -158,7 +158,7 @@ namespace zalletro.Pages
                                     var prevZoom = await SnapShotMap.GetMaxZoom();
                                     SnapShotMap.SetMaxZoom(17);
 
-                                    var latlngBounds = Bounds.FromPositions(allPolyline.Positions);
+                                    var latlngBounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(allPolyline.Positions);
                                     // The loop only adds a line when the next segment begins, so
                                     // the last segment is added here.
                                     SnapShotMap.Polylines.Add(poly);
@@ -186,7 +186,7 @@ namespace zalletro.Pages
                                     var prevZoom = await SnapShotMap.GetMaxZoom();
                                     SnapShotMap.SetMaxZoom(17);
 
-                                    var latlngBounds = Bounds.FromPositions(position);
+                                    var latlngBounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(position);
                                     await SnapShotMap.MoveCamera(CameraUpdateFactory.NewBounds(latlngBounds, (int)(SnapShotMap.Width * 0.12)));
 
                                     SnapShotMap.SetMaxZoom(prevZoom);

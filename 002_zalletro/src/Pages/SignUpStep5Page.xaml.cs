@@ -1,12 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WfadClient.WebApi.Models;
-using WfadClient.WebApi;
-using zalletro.BO;
-using zalletro.Statics;
-using WfadClient.Utils;
-using zalletro.Pages.Popups;
-using zalletro.Breadcrumbs;
 using Rg.Plugins.Popup.Services;
 
 namespace zalletro.Pages

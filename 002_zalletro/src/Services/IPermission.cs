@@ -34,6 +34,7 @@ namespace zalletro.Services
 	{
 		Denied,
 		Never,
-		Granted
+		Granted,
+		Unknown
 	}
 }

@@ -189,7 +189,7 @@ namespace zalletro.Services
 			// dictionaries stay as they were.
 			if (_userService.IsUserEnrolled() == UserService.UserEnrollmentStatus.EnrollmentComplete)
 			{
-				var sponsorList = await _databaseService.GetSponsorsByUseType(SponsorUseType.During);
+				var sponsorList = await _databaseService.GetSponsorsByUseType(SponsorUseType.DURING_WALK_SCREEN);
 				// The old dictionary is kept so that sponsors still in the database reuse their
 				// running or finished download.
 				var oldSponsors = _sponsors;
@@ -216,7 +216,7 @@ namespace zalletro.Services
 				}
 				
 				//Load After-Walk sponsors
-				var postWalkSponsorList = await _databaseService.GetSponsorsByUseType(SponsorUseType.After);
+				var postWalkSponsorList = await _databaseService.GetSponsorsByUseType(SponsorUseType.MAP_SCREEN);
 				// This list is rebuilt the same way, but no change message is published for it.
 				var oldPostWalkSponsors = _postWalkSponsors;
 				_postWalkSponsors = new Dictionary<Sponsor, Task<byte[]>>() ; //hose out our old list of sponsors and start fresh with what is in the DB

@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using System.ComponentModel.DataAnnotations;
 using zalletro.Services;
 using zalletro.Models;
 
@@ -27,8 +26,8 @@ namespace zalletro.ViewModels
                 var newDog = this.ToDog();
                 // The flag is set before the dog is handed to AddDog and the sync.
                 newDog.NeedUpdateServer = true;
-                zk.AddDog(newDog);
-                await zk.SyncDogs();
+                _dogService.AddDog(newDog);
+                await _dogService.SyncDogs();
                 Processing = false;
                 await Navigation.PopAsync();
             }

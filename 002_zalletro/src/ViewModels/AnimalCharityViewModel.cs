@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using System.ComponentModel.DataAnnotations;
 using zalletro.Services;
 using zalletro.Models;
 

@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using System.ComponentModel.DataAnnotations;
 using zalletro.Services;
 using zalletro.Models;
 

@@ -405,7 +405,7 @@ namespace zalletro.ViewModels
                         // objectId of the user current at that moment.
                         Crashes.GetErrorAttachments = (ErrorReport report) =>
                         {
-                            return new ErrorAttachmentLog[] { ErrorAttachmentLog.AttachmentWithText("Info", $"{{\"UserObjectId\":{_userService.GetUser().objectId} }}") };
+                            return new ErrorAttachmentLog[] { ErrorAttachmentLog.AttachmentWithText($"{{\"UserObjectId\":{_userService.GetUser().objectId} }}", "Info") };
                         };
 
 

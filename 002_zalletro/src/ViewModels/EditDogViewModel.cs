@@ -28,9 +28,9 @@ namespace zalletro.ViewModels
         public EditDogViewModel(INavigation navigation):base(navigation)
         {
             _defaultDogPicture = DependencyService.Get<IDefaultDogPictureBytesService>();
-            // The task is discarded, so the constructor returns at once. After the delay, the dog
+            // DelayActionAsync returns at once, and so does the constructor. After the delay, the dog
             // list is loaded and the picker is shown on the main thread.
-            _ = DelayActionAsync(200, () =>
+            DelayActionAsync(200, () =>
             {
                 SetDogs();
                 Device.BeginInvokeOnMainThread(() =>

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Analytics;
 using Rg.Plugins.Popup.Services;
-using WfadClient;
 using Xamarin.Forms.GoogleMaps;
 using System.Collections.ObjectModel;
 using zalletro.Messages;

@@ -189,8 +189,8 @@ namespace zalletro.ViewModels
             SyncedDogs dog = ToDog();
             // The flag is set before the dog is added, so the sync that follows sees it.
             dog.NeedUpdateServer = true;
-            zk.AddDog(dog);
-            await zk.SyncDogs();
+            _dogService.AddDog(dog);
+            await _dogService.SyncDogs();
 
             SignUpStep7Page masterPage = new SignUpStep7Page();
             // Replaces the navigation root with step 7, so Back cannot return to earlier sign-up

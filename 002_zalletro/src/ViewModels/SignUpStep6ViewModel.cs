@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using zalletro.Helpers;
 using zalletro.Models;
 using zalletro.Pages;
 using zalletro.Services;
