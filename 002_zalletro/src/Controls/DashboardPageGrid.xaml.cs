@@ -31,10 +31,10 @@ namespace zalletro.Controls
             MenuItems = new ObservableCollection<MasterViewMenuItem>(new[]
 {
                 new MasterViewMenuItem { Id = 0, Title = "Dashboard", Icon="dashboard_on.png",IconOff="dashboard_off.png", TargetType = typeof(DashboardPage) },
-                new MasterViewMenuItem { Id = 1, Title = "Community", Icon="community_on.png",IconOff="community_off.png", TargetType = typeof(HomePage) },
-                new MasterViewMenuItem { Id = 2, Title = "Walk", Icon="walk_on.png", IconOff="walk_off.png",TargetType = typeof(HomePage) },
-                new MasterViewMenuItem { Id = 3, Title = "Challenges", Icon="challenges_on.png",IconOff="challenges_off.png", TargetType = typeof(HomePage) },
-                new MasterViewMenuItem { Id = 4, Title = "History", Icon="history_on.png",IconOff="history_off.png", TargetType = typeof(HomePage) }
+                new MasterViewMenuItem { Id = 1, Title = "Community", Icon="community_on.png",IconOff="community_off.png", TargetType = typeof(CommunityPage) },
+                new MasterViewMenuItem { Id = 2, Title = "Walk", Icon="walk_on.png", IconOff="walk_off.png",TargetType = typeof(ActiveWalkPage) },
+                new MasterViewMenuItem { Id = 3, Title = "Challenges", Icon="challenges_on.png",IconOff="challenges_off.png", TargetType = typeof(ChallengesPage) },
+                new MasterViewMenuItem { Id = 4, Title = "History", Icon="history_on.png",IconOff="history_off.png", TargetType = typeof(HistoryAndMapPage) }
 
             });
             InitializeComponent();

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace zalletro.Controls
 {
-    [XamlFilePath("Controls/HistoryTemplateViewCell.xaml")]
     public partial class HistoryTemplateViewCell : ExtendedViewCell
     {
         public HistoryTemplateViewCell()

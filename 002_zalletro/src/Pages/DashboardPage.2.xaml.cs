@@ -7,10 +7,10 @@ namespace zalletro.Pages
 {
     public partial class DashboardPage : BadgeContentPage, ITabPageWithCurrentPage
     {
-        public DashboardPage()
-        {
-            InitializeComponent();
-        }
+        BadgeToolbarItem TrophyToolbarItem;
+        ContentView RootView;
+        Grid MainView;
+        StackLayout panel;
 
         private static T FromResources<T>(string key)
         {
@@ -78,17 +78,15 @@ namespace zalletro.Pages
                 VerticalOptions = LayoutOptions.Start,
                 HorizontalOptions = LayoutOptions.Center,
                 CollectionPadding = new Thickness(10, 0, 10, 0),
-                ItemHeight = FromResources<double>("dashboardHorizontalListViewItemHeight"),
+                ItemHeight = (int)FromResources<double>("dashboardHorizontalListViewItemHeight"),
                 ItemSpacing = 2,
-                ItemWidth = FromResources<double>("dashboardHorizontalListViewItemWidth"),
+                ItemWidth = (int)FromResources<double>("dashboardHorizontalListViewItemWidth"),
                 SnapStyle = SnapStyle.None,
                 WidthRequest = FromResources<double>("dashboardHorizontalListViewWidth")
             };
             companionsListView.SetBinding(HorizontalListView.ItemsSourceProperty, "Companions");
             companionsListView.Effects.Add(new CenterLayoutManagerEffect());
-            var companionTemplateLoader = new ld { root = this };
-            var companionTemplate = new DataTemplate(companionTemplateLoader.LoadDataTemplate);
-            companionTemplateLoader.parentValues = new object[] { companionTemplate, companionsListView, contentStack, MainView, RootView, this };
+            var companionTemplate = CreateDogItemTemplate();
             companionsListView.ItemTemplate = companionTemplate;
             contentStack.Children.Add(companionsListView);
 

@@ -3,11 +3,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Sharpnado.Presentation.Forms.Effects;
 using zalletro.Controls;
+#if OTHER_PROGRAM
 using zalletro.Interfaces;
+#endif
 using zalletro.Models;
+#if OTHER_PROGRAM
 using zalletro.Pages.Popups;
 using zalletro.Pages.Treat;
 using AlmeroClient;
+#endif
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Xaml;
@@ -15,9 +19,11 @@ using Xamarin.Forms.Xaml;
 
 namespace zalletro.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DashboardPage : BadgeContentPage, ITabPageWithCurrentPage
     {
+        // The members up to CreateDogItemTemplate belong to another program (its list view,
+        // sniffs, visits, analytics, session logic and pages), which is not part of this app.
+#if OTHER_PROGRAM
         DashboardListView _dashboardListView;
 
         public DashboardPage ()
@@ -102,6 +108,7 @@ namespace zalletro.Pages
                 Navigation.PushModalAsync(new EnrollmentPage());
             }
         }
+#endif
 
         DataTemplate CreateDogItemTemplate()
         {

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace zalletro.Pages
 {
-    [XamlFilePath("Pages/SignUpStep6Page.xaml")]
     public partial class SignUpStep6Page : ContentPage
     {
         SignUpStep6ViewModel _viewModel;
