@@ -19,7 +19,7 @@ namespace IO.Minero.Smartlocation.Geocoding {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.geocoding']/interface[@name='GeocodingProvider']/method[@name='init' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='io.minero.smartlocation.utils.Logger']]"
 		[Register ("init", "(Landroid/content/Context;Lio/minero/smartlocation/utils/Logger;)V", "GetInit_Landroid_content_Context_Lio_minero_smartlocation_utils_Logger_Handler:IO.Minero.Smartlocation.Geocoding.IGeocodingProviderInvoker, smartlocation")]
-		void Init (Android.Content.Context p0, Utils.ILogger p1);
+		void Init (Android.Content.Context p0, IO.Minero.Smartlocation.Utils.ILogger p1);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.geocoding']/interface[@name='GeocodingProvider']/method[@name='start' and count(parameter)=2 and parameter[1][@type='io.minero.smartlocation.OnGeocodingListener'] and parameter[2][@type='io.minero.smartlocation.OnReverseGeocodingListener']]"
 		[Register ("start", "(Lio/minero/smartlocation/OnGeocodingListener;Lio/minero/smartlocation/OnReverseGeocodingListener;)V", "GetStart_Lio_minero_smartlocation_OnGeocodingListener_Lio_minero_smartlocation_OnReverseGeocodingListener_Handler:IO.Minero.Smartlocation.Geocoding.IGeocodingProviderInvoker, smartlocation")]

@@ -20,7 +20,7 @@ namespace IO.Minero.Smartlocation.Geofencing {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.geofencing']/interface[@name='GeofencingProvider']/method[@name='init' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='io.minero.smartlocation.utils.Logger']]"
 		[Register ("init", "(Landroid/content/Context;Lio/minero/smartlocation/utils/Logger;)V", "GetInit_Landroid_content_Context_Lio_minero_smartlocation_utils_Logger_Handler:IO.Minero.Smartlocation.Geofencing.IGeofencingProviderInvoker, smartlocation")]
-		void Init (Android.Content.Context p0, Utils.ILogger p1);
+		void Init (Android.Content.Context p0, IO.Minero.Smartlocation.Utils.ILogger p1);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.geofencing']/interface[@name='GeofencingProvider']/method[@name='removeGeofence' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("removeGeofence", "(Ljava/lang/String;)V", "GetRemoveGeofence_Ljava_lang_String_Handler:IO.Minero.Smartlocation.Geofencing.IGeofencingProviderInvoker, smartlocation")]

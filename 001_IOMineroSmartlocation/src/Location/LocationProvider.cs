@@ -20,7 +20,7 @@ namespace IO.Minero.Smartlocation.Location {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.location']/interface[@name='LocationProvider']/method[@name='init' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='io.minero.smartlocation.utils.Logger']]"
 		[Register ("init", "(Landroid/content/Context;Lio/minero/smartlocation/utils/Logger;)V", "GetInit_Landroid_content_Context_Lio_minero_smartlocation_utils_Logger_Handler:IO.Minero.Smartlocation.Location.ILocationProviderInvoker, smartlocation")]
-		void Init (Android.Content.Context p0, Utils.ILogger p1);
+		void Init (Android.Content.Context p0, IO.Minero.Smartlocation.Utils.ILogger p1);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.minero.smartlocation.location']/interface[@name='LocationProvider']/method[@name='start' and count(parameter)=3 and parameter[1][@type='io.minero.smartlocation.OnLocationUpdatedListener'] and parameter[2][@type='io.minero.smartlocation.location.config.LocationParams'] and parameter[3][@type='boolean']]"
 		[Register ("start", "(Lio/minero/smartlocation/OnLocationUpdatedListener;Lio/minero/smartlocation/location/config/LocationParams;Z)V", "GetStart_Lio_minero_smartlocation_OnLocationUpdatedListener_Lio_minero_smartlocation_location_config_LocationParams_ZHandler:IO.Minero.Smartlocation.Location.ILocationProviderInvoker, smartlocation")]

@@ -86,7 +86,7 @@ namespace IO.Minero.Smartlocation.Activity.Config
 
 			// Metadata.xml XPath constructor reference: path="/api/package[@name='io.minero.smartlocation.activity.config']/class[@name='ActivityParams$Builder']/constructor[@name='ActivityParams.Builder' and count(parameter)=0]"
 			[Register (".ctor", "()V", "")]
-			public Builder () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+			public unsafe Builder () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 			{
 				// Skips creating a Java builder when the runtime has already attached one to this
 				// wrapper.

@@ -8,7 +8,7 @@ namespace IO.Minero.Smartlocation.Geocoding.Providers
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='io.minero.smartlocation.geocoding.providers']/class[@name='AndroidGeocodingProvider']"
 	[global::Android.Runtime.Register ("io/minero/smartlocation/geocoding/providers/AndroidGeocodingProvider", DoNotGenerateAcw=true)]
-	public class AndroidGeocodingProvider : global::Java.Lang.Object, global::IO.Minero.Smartlocation.Geocoding.Providers.IGeocodingProvider {
+	public class AndroidGeocodingProvider : global::Java.Lang.Object, global::IO.Minero.Smartlocation.Geocoding.IGeocodingProvider {
 
 		/// <summary>
 		/// Peer-member table for the Java class. Every call below finds its Java method by the name
@@ -148,7 +148,7 @@ namespace IO.Minero.Smartlocation.Geocoding.Providers
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='io.minero.smartlocation.geocoding.providers']/class[@name='AndroidGeocodingProvider']/constructor[@name='AndroidGeocodingProvider' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public AndroidGeocodingProvider () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe AndroidGeocodingProvider () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A Java peer already exists when the runtime builds this object around a Java-created
 			// instance. Creating another here would leave two Java objects behind one wrapper.

@@ -8,7 +8,7 @@ namespace IO.Minero.Smartlocation.Location.Providers
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='io.minero.smartlocation.location.providers']/class[@name='LocationBasedOnActivityProvider']"
 	[global::Android.Runtime.Register ("io/minero/smartlocation/location/providers/LocationBasedOnActivityProvider", DoNotGenerateAcw=true)]
-	public partial class LocationBasedOnActivityProvider : global::Java.Lang.Object, global::IO.Minero.Smartlocation.Location.Providers.ILocationProvider {
+	public partial class LocationBasedOnActivityProvider : global::Java.Lang.Object, global::IO.Minero.Smartlocation.Location.ILocationProvider {
 
 		/// <summary>
 		/// JNI class handle for the Java type. It shares its lookup with _members.

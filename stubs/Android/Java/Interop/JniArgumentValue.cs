@@ -1,0 +1,25 @@
+// Stands in for Java.Interop's JniArgumentValue: one JNI argument (a jvalue union). The fields are read by the C#
+// replacements that JniPeerMembers routes calls to.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Java.Interop
+{
+	[StructLayout (LayoutKind.Explicit)]
+	public partial struct JniArgumentValue
+	{
+		[FieldOffset (0)] internal bool z;
+		[FieldOffset (0)] internal int i;
+		[FieldOffset (0)] internal long j;
+		[FieldOffset (0)] internal float f;
+		[FieldOffset (0)] internal double d;
+		[FieldOffset (0)] internal IntPtr l;
+
+		public JniArgumentValue (bool value) : this () { z = value; }
+		public JniArgumentValue (int value) : this () { i = value; }
+		public JniArgumentValue (long value) : this () { j = value; }
+		public JniArgumentValue (float value) : this () { f = value; }
+		public JniArgumentValue (double value) : this () { d = value; }
+		public JniArgumentValue (IntPtr value) : this () { l = value; }
+	}
+}
