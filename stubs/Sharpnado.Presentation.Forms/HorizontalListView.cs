@@ -19,6 +19,11 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
         Center
     }
 
+    /// <summary>
+    /// ItemHeight and ItemWidth are int in the package; here they are double, because the app's compiled XAML gives
+    /// them double resources ({StaticResource screen_height_80_Double}, ...), which XamlC unboxes to the property's
+    /// type: as int that throws InvalidCastException when the page is built.
+    /// </summary>
     public class HorizontalListView : View
     {
         public static readonly BindableProperty ItemsSourceProperty =
@@ -28,10 +33,10 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(HorizontalListView));
 
         public static readonly BindableProperty ItemHeightProperty =
-            BindableProperty.Create(nameof(ItemHeight), typeof(int), typeof(HorizontalListView));
+            BindableProperty.Create(nameof(ItemHeight), typeof(double), typeof(HorizontalListView));
 
         public static readonly BindableProperty ItemWidthProperty =
-            BindableProperty.Create(nameof(ItemWidth), typeof(int), typeof(HorizontalListView));
+            BindableProperty.Create(nameof(ItemWidth), typeof(double), typeof(HorizontalListView));
 
         public static readonly BindableProperty ItemSpacingProperty =
             BindableProperty.Create(nameof(ItemSpacing), typeof(int), typeof(HorizontalListView));
@@ -66,15 +71,15 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             set => SetValue(ItemTemplateProperty, value);
         }
 
-        public int ItemHeight
+        public double ItemHeight
         {
-            get => (int)GetValue(ItemHeightProperty);
+            get => (double)GetValue(ItemHeightProperty);
             set => SetValue(ItemHeightProperty, value);
         }
 
-        public int ItemWidth
+        public double ItemWidth
         {
-            get => (int)GetValue(ItemWidthProperty);
+            get => (double)GetValue(ItemWidthProperty);
             set => SetValue(ItemWidthProperty, value);
         }
 
