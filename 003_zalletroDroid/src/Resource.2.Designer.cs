@@ -6,6 +6,27 @@ namespace zalletro.Droid {
 
 		public partial class Styleable {
 
+			public static int[] ActionBar, ActionBarLayout, ActionMenuItemView, ActionMenuView, ActionMode,
+				ActivityChooserView, AdsAttrs, AlertDialog, AnimatedStateListDrawableCompat,
+				AnimatedStateListDrawableItem, AnimatedStateListDrawableTransition, AppBarLayout, AppBarLayoutStates,
+				AppBarLayout_Layout, AppCompatImageView, AppCompatSeekBar, AppCompatTextHelper, AppCompatTextView,
+				AppCompatTheme, Badge, BottomAppBar, BottomNavigationView, BottomSheetBehavior_Layout, ButtonBarLayout,
+				CardView, Chip, ChipGroup, CollapsingToolbarLayout, CollapsingToolbarLayout_Layout, ColorStateListItem,
+				CompoundButton, CoordinatorLayout, CoordinatorLayout_Layout, DrawerArrowToggle, DrawerLayout,
+				ExtendedFloatingActionButton, ExtendedFloatingActionButton_Behavior_Layout, FloatingActionButton,
+				FloatingActionButton_Behavior_Layout, FlowLayout, FontFamily, FontFamilyFont, ForegroundLinearLayout,
+				Fragment, FragmentContainerView, GradientColor, GradientColorItem, ItemsViewRendererTheme,
+				LinearLayoutCompat, LinearLayoutCompat_Layout, ListPopupWindow, LoadingImageView, MapAttrs,
+				MaterialAlertDialog, MaterialAlertDialogTheme, MaterialButton, MaterialButtonToggleGroup,
+				MaterialCalendar, MaterialCalendarItem, MaterialCardView, MaterialCheckBox, MaterialRadioButton,
+				MaterialShape, MaterialTextAppearance, MaterialTextView, MediaRouteButton, MenuGroup, MenuItem, MenuView,
+				NavigationView, PopupWindow, PopupWindowBackgroundState, RecycleListView, RecyclerView,
+				ScrimInsetsFrameLayout, ScrollingViewBehavior_Layout, ScrollViewRendererTheme, SearchView,
+				ShapeAppearance, SignInButton, Snackbar, SnackbarLayout, Spinner, StateListDrawable,
+				StateListDrawableItem, SwipeRefreshLayout, SwitchCompat, SwitchMaterial, TabItem, TabLayout,
+				TextAppearance, TextInputLayout, ThemeEnforcement, Toolbar, View, ViewBackgroundHelper, ViewPager2,
+				ViewStubCompat;
+
 			static Styleable()
 			{
 				ActionBar = new int[] {

@@ -442,6 +442,9 @@ namespace zalletro.Droid
 			public const int walk_play_button = 2131165623;
 			public const int walk_stop_button = 2131165624;
 			public const int melveTia_logo_name = 2131165625;
+			public const int notifications = 2131165626;
+			public const int MyIcon = 2131165627;
+			public const int wtxl = 2131165628;
 			
 			static Drawable()
 			{
@@ -449,6 +452,20 @@ namespace zalletro.Droid
 			}
 			
 			private Drawable()
+			{
+			}
+		}
+		
+		public partial class Mipmap
+		{
+			public const int icon = 2131558400;
+			
+			static Mipmap()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Mipmap()
 			{
 			}
 		}

@@ -3,6 +3,7 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using zalletro.Droid.CustomView;
 using zalletro.Droid.Effects;
+using zalletro.Droid.Renderers.HorizontalList;
 using zalletro.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

@@ -4,12 +4,12 @@ using zalletro.Droid.Renderers.HorizontalList;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ResolutionGroupName("zalletro")]
+[assembly: ResolutionGroupName("Melvetia")]
 [assembly: ExportEffect(typeof(CenterZoomLayoutManagerEffect), "CenterZoomLayoutManagerEffect")]
 namespace zalletro.Droid.Effects
 {
     /// <summary>
-    /// Registered as "zalletro.CenterZoomLayoutManagerEffect". It swaps in the horizontal
+    /// Registered as "Melvetia.CenterZoomLayoutManagerEffect". It swaps in the horizontal
     /// zooming layout manager and the overlap decoration.
     /// </summary>
     public class CenterZoomLayoutManagerEffect : PlatformEffect

@@ -6,7 +6,6 @@ using zalletro.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ResolutionGroupName("Xamanimation")]
 [assembly: ExportEffect(typeof(zalletro.Droid.Effects.ShadownAndCornerRadiusEffect), nameof(zalletro.Droid.Effects.ShadownAndCornerRadiusEffect))]
 
 namespace zalletro.Droid.Effects
@@ -104,7 +103,7 @@ namespace zalletro.Droid.Effects
             shadowPaint.SetStyle (Paint.Style.Fill);
             shadowPaint.SetShadowLayer (androidCornerRadius, 0, 0, Xamarin.Forms.Color.Black.ToAndroid());
 
-            var rect = new Rect ();
+            var rect = new Android.Graphics.Rect ();
 
             rect.Left = androindElevation;
             rect.Right = androindElevation;

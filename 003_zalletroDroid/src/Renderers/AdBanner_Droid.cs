@@ -8,6 +8,7 @@ using zalletro.Controls;
 using zalletro.Droid;
 using AndroidX.AppCompat.App;
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.AdBanner), typeof(zalletro.Droid.Renderers.AdBanner_Droid))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

@@ -22,6 +22,7 @@ using DrawableContainer = Android.Graphics.Drawables.DrawableContainer;
 using System.Collections.Generic;
 
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.ButtonImage9path), typeof(zalletro.Droid.Renderers.ButtonImage9pathRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

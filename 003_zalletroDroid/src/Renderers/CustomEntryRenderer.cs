@@ -4,6 +4,7 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.CustomEntry), typeof(zalletro.Droid.Renderers.CustomEntryRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

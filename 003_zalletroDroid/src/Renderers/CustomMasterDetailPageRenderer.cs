@@ -11,6 +11,7 @@ using Android.OS;
 using AndroidX.Core.Content;
 
 
+[assembly: ExportRenderer(typeof(zalletro.Pages.MasterPage), typeof(zalletro.Droid.Renderers.CustomMasterDetailPageRenderer))]
 namespace zalletro.Droid.Renderers
 {
     public class CustomMasterDetailPageRenderer : MasterDetailPageRenderer

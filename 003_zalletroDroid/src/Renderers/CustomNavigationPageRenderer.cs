@@ -8,6 +8,7 @@ using ARect = Android.Graphics.Rect;
 using Android.Views;
 using AndroidX.AppCompat.Widget;
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.CustomNavigationPage), typeof(zalletro.Droid.Renderers.CustomNavigationPageRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

@@ -6,6 +6,7 @@ using XFView = Android.Views.View;
 using zalletro.Controls;
 
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.ExtendedViewCell), typeof(zalletro.Droid.Renderers.ExtendedViewCellRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

@@ -13,6 +13,7 @@ using Color = Xamarin.Forms.Color;
 using String = System.String;
 using System.ComponentModel;
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.HideableTabbedPage), typeof(zalletro.Droid.Renderers.HideableTabbedPageRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

@@ -18,6 +18,7 @@ using Field = Java.Lang.Reflect.Field;
 using ImageView = Android.Widget.ImageView;
 using System.Collections.Generic;
 
+[assembly: ExportRenderer(typeof(zalletro.Controls.Image9path), typeof(zalletro.Droid.Renderers.Image9pathRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

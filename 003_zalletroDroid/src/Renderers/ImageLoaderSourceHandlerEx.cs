@@ -8,6 +8,7 @@ using Android.Graphics;
 using Android.Widget;
 using Android.Content;
 
+[assembly: ExportImageSourceHandler(typeof(UriImageSource), typeof(zalletro.Droid.Renderers.ImageLoaderSourceHandlerEx))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

@@ -20,6 +20,7 @@ using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.GoogleMaps.Android;
 
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(zalletro.Controls.MapWithOnMapLoadedCallback), typeof(zalletro.Droid.Renderers.MapWithOnMapLoadedCallbackRenderer))]
 namespace zalletro.Droid.Renderers
 {
     /// <summary>

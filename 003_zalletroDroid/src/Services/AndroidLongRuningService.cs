@@ -18,7 +18,7 @@ namespace zalletro.Droid.Services
     /// The location foreground service type lets location updates keep coming while the app is in
     /// the background.
     /// </summary>
-    [Service(ForegroundServiceType = Android.Content.PM.ForegroundService.Location, Name = "teldalix.melvetia.wfad.androidLongRuningService") ]
+    [Service(ForegroundServiceType = Android.Content.PM.ForegroundService.TypeLocation, Name = "teldalix.melvetia.wfad.androidLongRuningService") ]
     public class AndroidLongRuningService : Service
     {
         protected readonly IMessenger _messenger;
@@ -78,8 +78,8 @@ namespace zalletro.Droid.Services
                 .SetContentText("MelveTia is tracking your walk.")
                 .SetColor(Resources.GetColor(global::Android.Resource.Color.White))
                 .SetPriority(NotificationCompat.PriorityMax)
-                .SetSmallIcon(global::zalletro.WalkForDog.Droid.Resource.Drawable.wtxl) 
-                .SetLargeIcon(Android.Graphics.BitmapFactory.DecodeResource(Resources, global::zalletro.WalkForDog.Droid.Resource.Mipmap.icon))                
+                .SetSmallIcon(global::zalletro.Droid.Resource.Drawable.wtxl) 
+                .SetLargeIcon(Android.Graphics.BitmapFactory.DecodeResource(Resources, global::zalletro.Droid.Resource.Mipmap.icon))                
                 .SetContentIntent(pendingIntent);
 
 

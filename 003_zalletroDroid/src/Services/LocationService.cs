@@ -127,7 +127,7 @@ namespace zalletro.Droid.Services
 						simpleLocationProvider.Stop();
 						// Each start creates a new listener, so the Kalman filter state starts
 						// fresh.
-						simpleLocationProvider.Start(new OnLocationUpdatedListener(this), min_time: 3000, min_distance: 1000, accuracy: 3);
+						simpleLocationProvider.Start(new OnLocationUpdatedListener(this), interval: 3000, fastestInterval: 1000, minDistance: 3);
 
 					}
 				}

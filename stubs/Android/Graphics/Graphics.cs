@@ -1,6 +1,7 @@
 // Stands in for Mono.Android's Android.Graphics. There is no image codec here: a Bitmap is its size (read from
-// a PNG or JPEG header) and the encoded bytes it was decoded from; scaling or creating gives a blank image of
-// the new size, which Compress writes as a PNG. Drawing on a canvas draws nothing.
+// a PNG or JPEG header; a resource's is scaled to the screen's density) and the encoded bytes it was decoded
+// from; scaling or creating gives a blank image of the new size, which Compress writes as a PNG. Drawing on a
+// canvas draws nothing.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -164,10 +165,18 @@ namespace Android.Graphics
 
         public static Bitmap DecodeResource(Resources res, int id) => DecodeResource(res, id, null);
 
+        /// <summary>The app's drawables are at the baseline density (160 dpi), so they are scaled to the screen's.</summary>
         public static Bitmap DecodeResource(Resources res, int id, Options opts)
         {
             var file = res.FilePath(id);
-            return file == null ? null : Decode(System.IO.File.ReadAllBytes(file), opts);
+            var bitmap = file == null ? null : Decode(System.IO.File.ReadAllBytes(file), opts);
+            var density = res.DisplayMetrics.Density;
+            if (opts != null && opts.OutWidth > 0)
+            {
+                opts.OutWidth = (int)(opts.OutWidth * density + 0.5f);
+                opts.OutHeight = (int)(opts.OutHeight * density + 0.5f);
+            }
+            return bitmap == null ? null : Bitmap.CreateScaledBitmap(bitmap, (int)(bitmap.Width * density + 0.5f), (int)(bitmap.Height * density + 0.5f), true);
         }
 
         public static Bitmap DecodeStream(Stream @is, Rect outPadding, Options opts)

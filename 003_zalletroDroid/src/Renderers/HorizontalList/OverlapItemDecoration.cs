@@ -30,7 +30,7 @@ namespace zalletro.Droid.Renderers.HorizontalList
             _verticalMargin = PlatformHelper.Instance.DpToPixels(2);
         }
 
-        public override void GetItemOffsets(Rect outRect, Android.Views.View view, RecyclerView parent, RecyclerView.State state)
+        public override void GetItemOffsets(Android.Graphics.Rect outRect, Android.Views.View view, RecyclerView parent, RecyclerView.State state)
         {
             var pos = parent.GetChildAdapterPosition(view);
             var itemCount = parent.GetAdapter().ItemCount;
