@@ -66,7 +66,6 @@ namespace AndroidX.RecyclerView.Widget
         public const int Horizontal = 0;
         public const int Vertical = 1;
 
-        Adapter adapter;
         LayoutManager layout;
 
         public RecyclerView(Context context) : base(context)
@@ -77,7 +76,7 @@ namespace AndroidX.RecyclerView.Widget
         {
         }
 
-        public Adapter GetAdapter() => adapter;
+        public Adapter GetAdapter() => null;
 
         public LayoutManager GetLayoutManager() => layout;
 

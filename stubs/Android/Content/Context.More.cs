@@ -126,7 +126,7 @@ namespace Android.Content
         sealed class AppPackageManager : PackageManager
         {
             public override PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-                new PackageInfo { PackageName = packageName, VersionName = Manifest("android:versionName") };
+                new PackageInfo { VersionName = Manifest("android:versionName") };
         }
     }
 }

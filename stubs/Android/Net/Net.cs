@@ -8,40 +8,35 @@ namespace Android.Net
     {
         sealed class StringUri : Uri
         {
-            readonly string scheme, path, text;
+            readonly string path, text;
 
-            public StringUri(string scheme, string path, string text)
+            public StringUri(string path, string text)
             {
-                this.scheme = scheme;
                 this.path = path;
                 this.text = text;
             }
 
-            public override string Scheme => scheme;
             public override string Path => path;
             public override string ToString() => text;
         }
 
-        public abstract string Scheme { get; }
-
         public abstract string Path { get; }
 
-        public static Uri FromFile(Java.IO.File file) => new StringUri("file", file.AbsolutePath, "file://" + file.AbsolutePath);
+        public static Uri FromFile(Java.IO.File file) => new StringUri(file.AbsolutePath, "file://" + file.AbsolutePath);
 
         public static Uri FromParts(string scheme, string ssp, string fragment) =>
-            new StringUri(scheme, null, scheme + ":" + ssp + (fragment == null ? "" : "#" + fragment));
+            new StringUri(null, scheme + ":" + ssp + (fragment == null ? "" : "#" + fragment));
 
         public static Uri Parse(string uriString)
         {
             var colon = uriString.IndexOf(':');
-            var scheme = colon < 0 ? null : uriString.Substring(0, colon);
             var rest = colon < 0 ? uriString : uriString.Substring(colon + 1);
             if (rest.StartsWith("//"))
             {
                 var slash = rest.IndexOf('/', 2);
                 rest = slash < 0 ? "" : rest.Substring(slash);
             }
-            return new StringUri(scheme, rest, uriString);
+            return new StringUri(rest, uriString);
         }
     }
 

@@ -21,11 +21,8 @@ namespace Xamarin
 {
     public static class FormsGoogleMaps
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(Activity activity, Bundle bundle)
         {
-            IsInitialized = true;
         }
     }
 }
