@@ -55,7 +55,7 @@ namespace Android.Content
         public string ClassName { get; }
     }
 
-    public interface IServiceConnection
+    public interface IServiceConnection : IJavaObject
     {
         void OnServiceConnected(ComponentName name, IBinder service);
         void OnServiceDisconnected(ComponentName name);

@@ -27,7 +27,7 @@ namespace Android.Locations
         Available = 2,
     }
 
-    public interface ILocationListener
+    public interface ILocationListener : IJavaObject
     {
         void OnLocationChanged(Location location);
         void OnProviderDisabled(string provider);
