@@ -105,6 +105,12 @@ namespace Java.Lang
 			}
 		}
 
+		internal static void SetReference (IntPtr reference, object javaObject)
+		{
+			lock (references)
+				references [reference] = javaObject;
+		}
+
 		internal static object Dereference (IntPtr reference)
 		{
 			if (reference == IntPtr.Zero)
