@@ -18,7 +18,7 @@ namespace zalletro.Controls
 
         public static void SetHiddenTabbedPage(bool hidden)
         {
-
+            Instance.IsHidden = hidden;
         }
 
         public static readonly BindableProperty IsHiddenProperty =

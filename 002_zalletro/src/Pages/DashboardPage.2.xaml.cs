@@ -217,6 +217,9 @@ namespace zalletro.Pages
                 TextColor = Color.Black
             };
             shelterLabel.SetBinding(Label.TextProperty, new Binding("ShelterName") { TargetNullValue = "CHANGE ORGANIZATION" });
+            var changeShelterTap = new TapGestureRecognizer();
+            changeShelterTap.SetBinding(TapGestureRecognizer.CommandProperty, "ChangeShelterCommand");
+            shelterLabel.GestureRecognizers.Add(changeShelterTap);
             Grid.SetRow(shelterLabel, 0);
             Grid.SetRowSpan(shelterLabel, 2);
             Grid.SetColumn(shelterLabel, 0);

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Services;
 using zalletro.Controls;
+using zalletro.Messages;
 using zalletro.Models;
 using zalletro.Pages;
 using zalletro.Services;
@@ -249,6 +250,7 @@ namespace zalletro.ViewModels
                     if (S is Shelters s)
                     {
                         sheltersAction(s);
+                        DependencyService.Get<IMessenger>().Publish(new ShelterChosenMessage(this, s));
                     }
                     searchListView.OnItemSelectedFunction = null;
                     // The first pop closes this shelter picker. The second closes the state
@@ -281,6 +283,8 @@ namespace zalletro.ViewModels
                 // Maps the choice back by name, so duplicate names always resolve to the first
                 // match.
                 var index = availableActivityNames.IndexOf(action);
+                // The dashboard picks from the filtered list, the history from the full one.
+                DependencyService.Get<IMessenger>().Publish(new ActivityChosenMessage(this, availableActivities[index], !filter));
                 return availableActivities[index];
             }
             return null;

@@ -582,10 +582,10 @@ namespace zalletro.ViewModels
 
         /// <summary>
         /// Setting true runs the onboarding check, then startup and the subscriptions. Setting
-        /// false removes all five message subscriptions made in SetupIsCurrentPage, so a hidden
-        /// dashboard does not react to dog, activity, shelter, user or workout-ended messages.
+        /// false removes all six message subscriptions made in SetupIsCurrentPage, so a hidden
+        /// dashboard does not react to dog, activity, shelter, user, workout-ended or background messages.
         /// </summary>
-        public bool IsCurrentPage { get => _isCurrentPage; set { SetProperty(ref _isCurrentPage, value); if (this.IsCurrentPage) { this.SetupIsCurrentPage(); } else if (!this.IsCurrentPage) { _messenger.Unsubscribe<DogsChangedMessage>(this); _messenger.Unsubscribe<ActivityChosenMessage>(this); _messenger.Unsubscribe<ShelterChosenMessage>(this); _messenger.Unsubscribe<UserStatusChangedMessage>(this); _messenger.Unsubscribe<WorkoutEndedMessage>(this); } } }
+        public bool IsCurrentPage { get => _isCurrentPage; set { SetProperty(ref _isCurrentPage, value); if (this.IsCurrentPage) { this.SetupIsCurrentPage(); } else if (!this.IsCurrentPage) { _messenger.Unsubscribe<DogsChangedMessage>(this); _messenger.Unsubscribe<ActivityChosenMessage>(this); _messenger.Unsubscribe<ShelterChosenMessage>(this); _messenger.Unsubscribe<UserStatusChangedMessage>(this); _messenger.Unsubscribe<WorkoutEndedMessage>(this); _messenger.Unsubscribe<BackgroundStatusMessage>(this); } } }
 
         /// <summary>
         /// CheckOtherState runs first. When it returns true, the main page has already been
@@ -605,6 +605,7 @@ namespace zalletro.ViewModels
                 this._messenger.Subscribe<ShelterChosenMessage>(this, OnShelterChosen);
                 this._messenger.Subscribe<UserStatusChangedMessage>(this, OnUserChanged);
                 this._messenger.Subscribe<WorkoutEndedMessage>(this, OnWorkoutEndedMessage);
+                this._messenger.Subscribe<BackgroundStatusMessage>(this, OnBackgroundStatusMessage);
 
                 // Start
                 Task.Run(async () =>
