@@ -1,7 +1,8 @@
 // Stands in for Mono.Android's Android.Content.Context (android.content.Context): the members the app calls, as
 // one context (the app's package) serves them here. The files directory is this user's personal folder, the
 // external files directory a folder under it; system services are one of each per process; a permission counts
-// as granted once an activity has asked for it (see Activity.RequestPermissions).
+// as granted once an activity has asked for it (see Activity.RequestPermissions); started activities are recorded,
+// not run.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,7 @@ namespace Android.Content
         public const string PowerService = "power";
 
         static readonly HashSet<string> granted = new HashSet<string>();
+        static readonly List<Intent> startedActivities = new List<Intent>();
         static readonly Dictionary<string, ISharedPreferences> preferences = new Dictionary<string, ISharedPreferences>();
         static readonly Resources resources = new Resources();
         static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>
@@ -94,8 +96,16 @@ namespace Android.Content
         {
         }
 
+        /// <summary>The intents given to StartActivity (settings screens and the like), oldest first.</summary>
+        public static IReadOnlyList<Intent> StartedActivities
+        {
+            get { lock (startedActivities) return startedActivities.ToArray(); }
+        }
+
         public virtual void StartActivity(Intent intent)
         {
+            lock (startedActivities)
+                startedActivities.Add(intent);
         }
 
         public virtual ComponentName StartService(Intent service) => Component(service);

@@ -1,5 +1,6 @@
 // Stands in for Firebase Cloud Messaging (Xamarin.Firebase.Iid and Xamarin.Firebase.Messaging): the services the
-// app derives from and the message they get. There is no Firebase here: the phone holds no instance id token.
+// app derives from and the message they get. There is no Firebase here: the instance id token is the one the host
+// or a test gives the phone (none until then), and messages are the ones they hand the messaging service.
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
@@ -11,7 +12,7 @@ namespace Firebase.Iid
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
 
-        public string Token => null;
+        public string Token { get; set; }
     }
 
     public class FirebaseInstanceIdService : Service

@@ -1,5 +1,6 @@
 // Stands in for Google Play services' Mobile Ads (Xamarin.GooglePlayServices.Ads): ad requests, interstitials,
-// banner views and sizes. Ads load nothing here: no ad ever becomes loaded.
+// banner views and sizes. Ads load nothing here: no ad ever becomes loaded; an interstitial's load ends in its
+// listener's OnAdFailedToLoad (no fill).
 using Android.Content;
 using Android.Views;
 
@@ -11,6 +12,10 @@ namespace Android.Gms.Ads
         {
         }
 
+        public virtual void OnAdFailedToLoad(int errorCode)
+        {
+        }
+
         public virtual void OnAdLoaded()
         {
         }
@@ -18,6 +23,8 @@ namespace Android.Gms.Ads
 
     public class AdRequest : Java.Lang.Object
     {
+        public const int ErrorCodeNoFill = 3;
+
         AdRequest()
         {
         }
@@ -44,6 +51,7 @@ namespace Android.Gms.Ads
 
         public void LoadAd(AdRequest adRequest)
         {
+            AdListener?.OnAdFailedToLoad(AdRequest.ErrorCodeNoFill);
         }
 
         public void Show()
