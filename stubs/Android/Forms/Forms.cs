@@ -1,10 +1,14 @@
 // Stands in for Xamarin.Forms' Android platform (Xamarin.Forms.Platform.Android.dll of the Xamarin.Forms
 // package): Forms.Init and Forms.Context (the activity given to Init), FormsAppCompatActivity (LoadApplication
-// makes the app the current one and keeps it), the export attributes that assembly holds, and the
-// extension methods the app calls.
+// makes the app the current one and starts it), the export attributes that assembly holds, and the
+// extension methods the app calls. Init gives Forms its platform services (PlatformServices.cs), a phone idiom
+// and screen, the system resources, and the dialogs (PopupManager.cs).
+using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 using AndroidX.AppCompat.App;
+using Xamarin.Forms.Internals;
 using AColor = Android.Graphics.Color;
 
 namespace Xamarin.Forms
@@ -13,9 +17,45 @@ namespace Xamarin.Forms
     {
         public static Context Context { get; private set; }
 
+        static readonly List<Uri> openedUris = new List<Uri>();
+
+        /// <summary>The uris the app asked the phone to open (Device.OpenUri), oldest first.</summary>
+        public static IReadOnlyList<Uri> OpenedUris
+        {
+            get { lock (openedUris) return openedUris.ToArray(); }
+        }
+
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
+            Device.PlatformServices = new Platform.Android.PlatformServices(Looper.MainLooper, uri => { lock (openedUris) openedUris.Add(uri); });
+            Device.Info = new ScreenInfo(activity.Resources.DisplayMetrics);
+            Device.SetIdiom(TargetIdiom.Phone);
+            Ticker.SetDefault(null);
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            Platform.Android.PopupManager.Subscribe(activity);
+        }
+
+        sealed class ScreenInfo : DeviceInfo
+        {
+            public ScreenInfo(Android.Util.DisplayMetrics metrics)
+            {
+                PixelScreenSize = new Size(metrics.WidthPixels, metrics.HeightPixels);
+                ScaledScreenSize = new Size(metrics.WidthPixels / metrics.Density, metrics.HeightPixels / metrics.Density);
+                ScalingFactor = metrics.Density;
+            }
+
+            public override Size PixelScreenSize { get; }
+
+            public override Size ScaledScreenSize { get; }
+
+            public override double ScalingFactor { get; }
+        }
+
+        /// <summary>The platform's own resources: the app's styles use none of them.</summary>
+        sealed class SystemResourcesProvider : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
         }
     }
 
@@ -46,6 +86,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             this.application = application;
             Application.Current = application;
+            application.SendStart();
         }
     }
 

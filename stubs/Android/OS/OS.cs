@@ -1,5 +1,5 @@
-// Stands in for Mono.Android's Android.OS: the device's build, bundles, binders, the main looper, the power
-// manager and the elapsed-time clock. The device is fixed: Android 11 (API 30).
+// Stands in for Mono.Android's Android.OS: the device's build, bundles, binders, the power manager and the
+// elapsed-time clock (the main looper is in Looper.cs). The device is fixed: Android 11 (API 30).
 using System;
 using System.Diagnostics;
 
@@ -45,11 +45,6 @@ namespace Android.OS
         public static void RestoreCallingIdentity(long token)
         {
         }
-    }
-
-    public sealed class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
     }
 
     public static class Environment
