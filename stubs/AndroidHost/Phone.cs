@@ -3,8 +3,9 @@
 // forgotten), its main looper, MainApplication created and its OnCreate, then the launcher activity MainActivity
 // created and its OnCreate. Then it is the screen: it runs the main thread's queue (Pump) and does the part of the
 // platform's renderers that the app sees (pages appear and disappear, list rows appear, a focused picker opens its
-// list); Screen() is what the screen shows, as text, the top layer first (an open picker or dialog, popups, the modal
-// or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Wait lets time pass.
+// list); Screen() is what the screen shows, as text, the notifications shown, then the top layer first (an open picker
+// or dialog, popups, the modal or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Push
+// a message from Firebase, Wait lets time pass.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -279,6 +280,8 @@ namespace AndroidHost
         public string Screen()
         {
             var text = new StringBuilder();
+            foreach (var shown in Android.App.NotificationManager.Posted)
+                text.AppendLine("notification " + shown.Notification.ContentTitle + ": " + shown.Notification.ContentText);
             foreach (var layer in Layers())
             {
                 text.AppendLine("== " + layer.Title + " ==");
@@ -613,6 +616,14 @@ namespace AndroidHost
             Pump();
         }
 
+        /// <summary>A message from Firebase with a notification of the text: Android creates the app's messaging service
+        /// and hands it the message.</summary>
+        public void Push(string text)
+        {
+            new MyFirebaseMessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage("firebase", new Dictionary<string, string>(), new Firebase.Messaging.RemoteMessage.Notification(text)));
+            Pump();
+        }
+
         /// <summary>Runs one command line of the host example; false for quit.</summary>
         public bool Run(string line)
         {
@@ -641,13 +652,16 @@ namespace AndroidHost
                     var fix = numbers();
                     Gps(fix[0], fix[1], fix.Length > 2 ? (float)fix[2] : 5);
                     break;
+                case "push":
+                    Push(rest);
+                    break;
                 case "wait":
                     Wait(numbers()[0]);
                     break;
                 case "quit":
                     return false;
                 default:
-                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], wait SECONDS, quit");
+                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], push TEXT, wait SECONDS, quit");
             }
             return true;
         }
