@@ -76,7 +76,7 @@ namespace AndroidHost
             // new app too. It stands for a thread of the old process, so it is silenced.
             var implementations = (IDictionary)typeof(DependencyService).GetField("DependencyImplementations", Hidden).GetValue(null);
             foreach (var data in implementations.Values)
-                if (data.GetType().GetProperty("GlobalInstance").GetValue(data) is ITimerService timer)
+                if (data?.GetType().GetProperty("GlobalInstance").GetValue(data) is ITimerService timer)
                     timer.GetType().GetField("_messenger", Hidden).SetValue(timer, null);
             implementations.Clear();
             ((IList)typeof(DependencyService).GetField("DependencyTypes", Hidden).GetValue(null)).Clear();
