@@ -390,7 +390,7 @@ namespace AndroidHost
                     var line = "tabs:";
                     foreach (var tab in tabs.ToList())
                     {
-                        line += (tab == ((IPageContainer<Page>)page).CurrentPage ? " *" : " ") + tab.Title;
+                        line += (line.EndsWith(":") ? " " : " | ") + (tab == ((IPageContainer<Page>)page).CurrentPage ? "*" : "") + tab.Title;
                         layer.Items.Add(new Item { Name = tab.Title, Tap = () => Select(page, tab) });
                     }
                     layer.Items.Insert(0, new Item { Line = line });
@@ -461,7 +461,7 @@ namespace AndroidHost
                     for (var i = 0; i < segments.Children.Count; i++)
                     {
                         var index = i;
-                        line += (i == segments.SelectedSegment ? " *" : " ") + segments.Children[i].Text;
+                        line += (i == 0 ? " " : " | ") + (i == segments.SelectedSegment ? "*" : "") + segments.Children[i].Text;
                         items.Add(new Item { Name = segments.Children[i].Text, Tap = () => segments.SelectedSegment = index });
                     }
                     items.Add(new Item { Line = line });

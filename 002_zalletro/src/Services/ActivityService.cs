@@ -21,6 +21,14 @@ namespace zalletro.Services
                 using (var db = _service.Create())
                 {
                     db.CreateTable<Models.WorkoutTypes>();
+                    // A new database has no workout types: the ones the app offers go in once. The
+                    // first (id 1) stands for every activity, so filters leave it out.
+                    if (db.Table<Models.WorkoutTypes>().Count() == 0)
+                        db.InsertAll(new[]
+                        {
+                            new Models.WorkoutTypes { WorkoutName = "All Activities", Filter = "Y" },
+                            new Models.WorkoutTypes { WorkoutName = "Walking", Filter = "N" },
+                        });
                 }
             }
         }

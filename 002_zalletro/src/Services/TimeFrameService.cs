@@ -27,6 +27,15 @@ namespace zalletro.Services
 				using (var db = _service.Create())
 				{
 					db.CreateTable<Timeframes>();
+					// A new database has no time frames: the ones the app offers go in once.
+					if (db.Table<Timeframes>().Count() == 0)
+						db.InsertAll(new[]
+						{
+							new Timeframes { OrderInList = 1, Description = "Previous 7 Days", Units = "Days", Value = 7, ActiveInd = "Y" },
+							new Timeframes { OrderInList = 2, Description = "Previous Month", Units = "Months", Value = 1, ActiveInd = "Y" },
+							new Timeframes { OrderInList = 3, Description = "Previous Year", Units = "Years", Value = 1, ActiveInd = "Y" },
+							new Timeframes { OrderInList = 4, Description = "All Time", Units = "None", Value = 0, ActiveInd = "Y" },
+						});
 				}
 			}
 		}
