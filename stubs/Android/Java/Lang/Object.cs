@@ -29,10 +29,14 @@ namespace Java.Lang
 			handle = NewReference (this);
 		}
 
+		/// <summary>A managed class that Android makes (MainApplication) gets its handle from Java's activation: when none
+		/// is given, its Java object is itself. A binding's class is given its handle, or makes its Java object.</summary>
 		public Object (IntPtr handle, JniHandleOwnership transfer)
 		{
 			if (handle != IntPtr.Zero)
 				SetHandle (handle, transfer);
+			else if (GetType ().GetCustomAttribute<RegisterAttribute> (false) == null)
+				this.handle = NewReference (this);
 		}
 
 		public IntPtr Handle => handle;
