@@ -1,8 +1,7 @@
 // Stands in for Mono.Android's Android.Locations.LocationManager and the listener, criteria and enums around it
 // (Location and Address are in Locations/). There is no GPS receiver: the fixes come from whoever holds the
 // location manager (the host example, a test) through Android's own mock-location call SetTestProviderLocation,
-// and go to every listener registered for that provider, without filtering by time or distance. A fix given without
-// its times gets the time it arrives, as the receiver stamps its fixes.
+// and go to every listener registered for that provider, without filtering by time or distance.
 using System.Collections.Generic;
 using System.Linq;
 using Android.OS;
@@ -86,10 +85,6 @@ namespace Android.Locations
         /// (a single-update listener once).</summary>
         public void SetTestProviderLocation(string provider, Location location)
         {
-            if (location.ElapsedRealtimeNanos == 0)
-                location.ElapsedRealtimeNanos = SystemClock.ElapsedRealtimeNanos();
-            if (location.Time == 0)
-                location.Time = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             List<ILocationListener> targets;
             lock (listeners)
             {
