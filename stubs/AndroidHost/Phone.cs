@@ -5,7 +5,8 @@
 // platform's renderers that the app sees (pages appear and disappear, list rows appear, a focused picker opens its
 // list); Screen() is what the screen shows, as text, the notifications shown, then the top layer first (an open picker
 // or dialog, popups, the modal or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Push
-// a message from Firebase, Wait lets time pass.
+// a message from Firebase, Wait lets time pass. The thread that calls Start is the app's main thread: the rest is
+// called on it too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,8 +41,15 @@ namespace AndroidHost
         readonly ConditionalWeakTable<object, object> rendered = new ConditionalWeakTable<object, object>();
         readonly ConditionalWeakTable<HorizontalListView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<HorizontalListView, Dictionary<object, View>>();
         readonly Dictionary<PromptArguments, string> promptTexts = new Dictionary<PromptArguments, string>();
+        readonly string storage;
         Looper looper;
         Picker openPicker;
+
+        /// <summary>storage: the folder the phone keeps the app's data in; by default one of this process's own.</summary>
+        public Phone(string storage = null)
+        {
+            this.storage = storage ?? Path.Combine(Path.GetTempPath(), "zalletro-phone-" + System.Environment.ProcessId);
+        }
 
         /// <summary>What crashed the app on the main thread (Android would close it), oldest first.</summary>
         public List<Exception> Crashes { get; } = new List<Exception>();
@@ -57,6 +65,9 @@ namespace AndroidHost
         {
             apiUrl = apiUrl ?? System.Environment.GetEnvironmentVariable("WFAD_API_URL");
             MelveTia.Constants.WfadRestUrlBase = MelveTia.Constants.WfadRestUrlAltBase = string.IsNullOrEmpty(apiUrl) ? "http://127.0.0.1:5080/api/" : apiUrl;
+            // Android gives each app a private folder: Environment's Personal and MyDocuments folders are there.
+            System.Environment.SetEnvironmentVariable("HOME", storage);
+            Directory.CreateDirectory(Path.Combine(storage, "Documents"));
             NewProcess(keepData);
             Looper.PrepareMainLooper();
             looper = Looper.MainLooper;
@@ -72,12 +83,18 @@ namespace AndroidHost
             promptTexts.Clear();
             openPicker = null;
             Crashes.Clear();
-            // The last app's TimerService loop runs for as long as the process does: it would publish its ticks to the
-            // new app too. It stands for a thread of the old process, so it is silenced.
+            // The last app's threads would go on in this process: its TimerService loop would publish its ticks to the new
+            // app, and work in flight (a call to the server) would write into the new app's database. They stand for
+            // threads of the old process, so the timer is silenced and the old database service loses its file.
             var implementations = (IDictionary)typeof(DependencyService).GetField("DependencyImplementations", Hidden).GetValue(null);
             foreach (var data in implementations.Values)
-                if (data?.GetType().GetProperty("GlobalInstance").GetValue(data) is ITimerService timer)
-                    timer.GetType().GetField("_messenger", Hidden).SetValue(timer, null);
+            {
+                var instance = data?.GetType().GetProperty("GlobalInstance").GetValue(data);
+                if (instance is ITimerService)
+                    instance.GetType().GetField("_messenger", Hidden).SetValue(instance, null);
+                else if (instance is IWFADSQLiteConnectionService)
+                    instance.GetType().GetField("dbPath", Hidden).SetValue(instance, null);
+            }
             implementations.Clear();
             ((IList)typeof(DependencyService).GetField("DependencyTypes", Hidden).GetValue(null)).Clear();
             typeof(DependencyService).GetField("s_initialized", Hidden).SetValue(null, false);
@@ -144,15 +161,14 @@ namespace AndroidHost
                 try
                 {
                     looper.RunQueued();
+                    if (!Render())
+                        return;
                 }
                 catch (Exception e)
                 {
                     Crashes.Add(e);
                     Console.Error.WriteLine("crash: " + e);
-                    continue;
                 }
-                if (!Render())
-                    return;
             }
         }
 
@@ -189,8 +205,9 @@ namespace AndroidHost
                 page.IsPlatformEnabled = true;
                 foreach (var element in Descendants(page))
                 {
-                    if (rendered.TryGetValue(element, out _))
+                    if (!(element is Picker || element is Cell && element.Parent is ListView) || rendered.TryGetValue(element, out _))
                         continue;
+                    rendered.Add(element, null);
                     if (element is Picker picker)
                         picker.FocusChangeRequested += (sender, e) =>
                         {
@@ -198,15 +215,13 @@ namespace AndroidHost
                                 openPicker = picker;
                             e.Result = true;
                         };
-                    else if (element is Cell cell && cell.Parent is ListView list)
+                    else
                     {
+                        var cell = (Cell)element;
                         cell.SendAppearing();
-                        list.SendCellAppearing(cell);
+                        ((ListView)cell.Parent).SendCellAppearing(cell);
                         done = true;
                     }
-                    else
-                        continue;
-                    rendered.Add(element, null);
                 }
             }
             return done;

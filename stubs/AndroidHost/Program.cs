@@ -3,6 +3,7 @@
 //   tap TEXT | type FIELD TEXT | back | gps LAT LON [ACCURACY] | push TEXT | wait SECONDS | quit
 // WFAD_API_URL names the server (default http://127.0.0.1:5080/api/); --keep-data keeps the app's data of the last run.
 using System;
+using System.IO;
 using System.Linq;
 
 namespace AndroidHost
@@ -11,7 +12,7 @@ namespace AndroidHost
     {
         public static void Main(string[] args)
         {
-            var phone = new Phone();
+            var phone = new Phone(Path.Combine(AppContext.BaseDirectory, "phone"));
             phone.Start(keepData: args.Contains("--keep-data"));
             Console.WriteLine(phone.Screen());
             for (string line; (line = Console.ReadLine()) != null;)
