@@ -5,8 +5,8 @@
 // platform's renderers that the app sees (pages appear and disappear, list rows appear, a focused picker opens its
 // list); Screen() is what the screen shows, as text, the notifications shown, then the top layer first (an open picker
 // or dialog, popups, the modal or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Push
-// a message from Firebase, Wait lets time pass. The thread that calls Start is the app's main thread: the rest is
-// called on it too.
+// a message from Firebase, Home and Open send the app to the background and back, Wait lets time pass. The thread
+// that calls Start is the app's main thread: the rest is called on it too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -639,6 +639,20 @@ namespace AndroidHost
             Pump();
         }
 
+        /// <summary>The home button: the app's activity is stopped, the app goes to the background.</summary>
+        public void Home()
+        {
+            typeof(Android.App.Activity).GetMethod("OnStop", Hidden).Invoke(Activity, BindingFlags.DoNotWrapExceptions, null, null, null);
+            Pump();
+        }
+
+        /// <summary>The app opened again from the launcher or recent apps: its stopped activity is restarted.</summary>
+        public void Open()
+        {
+            typeof(Android.App.Activity).GetMethod("OnRestart", Hidden).Invoke(Activity, BindingFlags.DoNotWrapExceptions, null, null, null);
+            Pump();
+        }
+
         /// <summary>Runs one command line of the host example; false for quit.</summary>
         public bool Run(string line)
         {
@@ -670,13 +684,19 @@ namespace AndroidHost
                 case "push":
                     Push(rest);
                     break;
+                case "home":
+                    Home();
+                    break;
+                case "open":
+                    Open();
+                    break;
                 case "wait":
                     Wait(numbers()[0]);
                     break;
                 case "quit":
                     return false;
                 default:
-                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], push TEXT, wait SECONDS, quit");
+                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], push TEXT, home, open, wait SECONDS, quit");
             }
             return true;
         }

@@ -1,6 +1,6 @@
 // Stands in for Android running the app on a phone: starts it (Phone.Start) and reads the user's commands from
 // standard input, one a line, printing the screen after each:
-//   tap TEXT | type FIELD TEXT | back | gps LAT LON [ACCURACY] | push TEXT | wait SECONDS | quit
+//   tap TEXT | type FIELD TEXT | back | gps LAT LON [ACCURACY] | push TEXT | home | open | wait SECONDS | quit
 // WFAD_API_URL names the server (default http://127.0.0.1:5080/api/); --keep-data keeps the app's data of the last run.
 using System;
 using System.IO;

@@ -53,6 +53,16 @@ namespace Android.App
         {
         }
 
+        /// <summary>The activity is no longer visible (the home button).</summary>
+        protected virtual void OnStop()
+        {
+        }
+
+        /// <summary>The stopped activity comes back (the app reopened).</summary>
+        protected virtual void OnRestart()
+        {
+        }
+
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
         }

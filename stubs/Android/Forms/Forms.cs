@@ -1,6 +1,7 @@
 // Stands in for Xamarin.Forms' Android platform (Xamarin.Forms.Platform.Android.dll of the Xamarin.Forms
 // package): Forms.Init and Forms.Context (the activity given to Init), FormsAppCompatActivity (LoadApplication
-// makes the app the current one and starts it), the export attributes that assembly holds, and the
+// makes the app the current one and starts it; stopped and restarted, it puts the app to sleep and resumes
+// it), the export attributes that assembly holds, and the
 // extension methods the app calls. Init gives Forms its platform services (PlatformServices.cs), a phone idiom
 // and screen, the system resources, and the dialogs (PopupManager.cs).
 using System;
@@ -87,6 +88,19 @@ namespace Xamarin.Forms.Platform.Android
             this.application = application;
             Application.Current = application;
             application.SendStart();
+        }
+
+        // As Xamarin.Forms' activity does: a stopped activity puts the app to sleep, a restarted one resumes it.
+        protected override void OnStop()
+        {
+            base.OnStop();
+            application.SendSleep();
+        }
+
+        protected override void OnRestart()
+        {
+            base.OnRestart();
+            application.SendResume();
         }
     }
 
