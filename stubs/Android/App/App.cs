@@ -1,6 +1,7 @@
 // Stands in for Mono.Android's Android.App: the application, activities, services, pending intents,
 // notification channels and the manifest attributes. Permission requests come back granted through the
-// activity's OnRequestPermissionsResult; started activities and services are not run (the host does that).
+// activity's OnRequestPermissionsResult; started activities and services are not run (the host does that), but for
+// the camera and the gallery, which hand back the picture a test or the host gives them (Activity.NextPicture).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -78,8 +79,28 @@ namespace Android.App
 
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
 
+        /// <summary>The picture file (a JPEG or PNG on this machine) that the camera takes or the gallery hands back when
+        /// the app asks for one; null: the user backs out of them. A test or the host sets it.</summary>
+        public static string NextPicture { get; set; }
+
+        /// <summary>The camera (MediaStore.ActionImageCapture) writes the next picture where the intent's output uri
+        /// says; the gallery (Intent.ActionGetContent) hands back its uri. Either closes later, on the main thread, with
+        /// OnActivityResult: Ok, or Canceled when there is no picture. Other activities are not run.</summary>
         public virtual void StartActivityForResult(Intent intent, int requestCode)
         {
+            var camera = intent.Action == Android.Provider.MediaStore.ActionImageCapture;
+            if (!camera && intent.Action != Intent.ActionGetContent)
+                return;
+            var picture = NextPicture;
+            Intent data = null;
+            if (picture != null && camera)
+            {
+                var output = (Android.Net.Uri)intent.Extras[Android.Provider.MediaStore.ExtraOutput];
+                System.IO.File.Copy(picture, AndroidX.Core.Content.FileProvider.GetPathForUri(output) ?? output.Path, true);
+            }
+            else if (picture != null)
+                data = new Intent(null, Android.Net.Uri.FromFile(new Java.IO.File(picture)));
+            Looper.MainLooper.Post(() => OnActivityResult(requestCode, picture == null ? Result.Canceled : Result.Ok, data));
         }
 
         sealed class WindowManagerImpl : Java.Lang.Object, IWindowManager

@@ -1,11 +1,10 @@
-// Stands in for Mono.Android's Android.Graphics. There is no image codec here: a Bitmap is its size (read from
-// a PNG or JPEG header; a resource's is scaled to the screen's density) and the encoded bytes it was decoded
-// from; scaling or creating gives a blank image of the new size, which Compress writes as a PNG. Drawing on a
-// canvas draws nothing.
+// Stands in for Mono.Android's Android.Graphics. A Bitmap's pixels, their decoding (BitmapFactory; a resource's is
+// scaled to the screen's density), scaling, rotating and encoding (Compress) are SkiaSharp's. Drawing on a canvas
+// draws nothing.
 using System;
 using System.IO;
-using System.IO.Compression;
 using Android.Content.Res;
+using SkiaSharp;
 
 namespace Android.Graphics
 {
@@ -33,23 +32,21 @@ namespace Android.Graphics
         public static implicit operator int(Color color) => color.argb;
     }
 
+    /// <summary>Pixels in memory (a SkiaSharp bitmap), as Android's.</summary>
     public class Bitmap : Java.Lang.Object
     {
-        byte[] encoded;
-
-        Bitmap(int width, int height, Config config, byte[] encoded)
-        {
-            Width = width;
-            Height = height;
-            this.config = config;
-            this.encoded = encoded;
-        }
-
+        readonly SKBitmap pixels;
         readonly Config config;
 
-        public int Width { get; }
+        Bitmap(SKBitmap pixels, Config config)
+        {
+            this.pixels = pixels;
+            this.config = config;
+        }
 
-        public int Height { get; }
+        public int Width => pixels.Width;
+
+        public int Height => pixels.Height;
 
         public Config GetConfig() => config;
 
@@ -57,76 +54,47 @@ namespace Android.Graphics
         {
             if (width <= 0 || height <= 0)
                 throw new Java.Lang.IllegalArgumentException("width and height must be > 0");
-            return new Bitmap(width, height, config, null);
+            var pixels = new SKBitmap(width, height);
+            pixels.Erase(SKColors.Transparent);
+            return new Bitmap(pixels, config);
         }
 
+        /// <summary>The source's part (x, y, width, height) drawn through the matrix; the new bitmap is just as big as
+        /// what the matrix makes of that part.</summary>
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
         {
-            var rotated = m != null && Math.Abs(m.Degrees % 180) == 90;
-            return CreateBitmap(rotated ? height : width, rotated ? width : height, source.config);
+            var matrix = m?.Value ?? SKMatrix.Identity;
+            var bounds = matrix.MapRect(SKRect.Create(width, height));
+            var pixels = new SKBitmap((int)Math.Round(bounds.Width), (int)Math.Round(bounds.Height));
+            pixels.Erase(SKColors.Transparent);
+            using (var canvas = new SKCanvas(pixels))
+            using (var image = SKImage.FromBitmap(source.pixels))
+            {
+                canvas.Translate(-bounds.Left, -bounds.Top);
+                canvas.Concat(ref matrix);
+                canvas.DrawImage(image, SKRect.Create(x, y, width, height), SKRect.Create(width, height), Sampling(filter));
+            }
+            return new Bitmap(pixels, source.config);
         }
 
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) =>
-            dstWidth == src.Width && dstHeight == src.Height ? src : CreateBitmap(dstWidth, dstHeight, src.config);
+            dstWidth == src.Width && dstHeight == src.Height ? src : new Bitmap(src.pixels.Resize(new SKImageInfo(dstWidth, dstHeight), Sampling(filter)), src.config);
 
-        internal static Bitmap Decoded(int width, int height, byte[] encoded) => new Bitmap(width, height, Config.Argb8888, encoded);
+        static SKSamplingOptions Sampling(bool filter) => filter ? new SKSamplingOptions(SKFilterMode.Linear) : new SKSamplingOptions(SKFilterMode.Nearest);
 
+        internal static Bitmap Decoded(SKBitmap pixels) => new Bitmap(pixels, Config.Argb8888);
+
+        /// <summary>Encodes the pixels as a JPEG or PNG of that quality (0-100) into the stream.</summary>
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
-            var bytes = encoded ?? BlankPng(Width, Height);
-            stream.Write(bytes, 0, bytes.Length);
-            return true;
-        }
-
-        static byte[] BlankPng(int width, int height)
-        {
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            var header = new MemoryStream();
-            WriteInt(header, width);
-            WriteInt(header, height);
-            header.Write(new byte[] { 8, 6, 0, 0, 0 }, 0, 5);
-            Chunk(png, "IHDR", header.ToArray());
-            var pixels = new MemoryStream();
-            using (var z = new ZLibStream(pixels, CompressionLevel.Optimal, true))
+            using (var image = SKImage.FromBitmap(pixels))
+            using (var data = image.Encode(format == CompressFormat.Png ? SKEncodedImageFormat.Png : SKEncodedImageFormat.Jpeg, quality))
             {
-                var row = new byte[1 + width * 4];
-                for (var y = 0; y < height; y++)
-                    z.Write(row, 0, row.Length);
+                if (data == null)
+                    return false;
+                data.SaveTo(stream);
+                return true;
             }
-            Chunk(png, "IDAT", pixels.ToArray());
-            Chunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        static void Chunk(Stream png, string type, byte[] data)
-        {
-            WriteInt(png, data.Length);
-            var typeAndData = new byte[4 + data.Length];
-            System.Text.Encoding.ASCII.GetBytes(type, 0, 4, typeAndData, 0);
-            data.CopyTo(typeAndData, 4);
-            png.Write(typeAndData, 0, typeAndData.Length);
-            WriteInt(png, (int)Crc32(typeAndData));
-        }
-
-        static void WriteInt(Stream s, int value)
-        {
-            s.WriteByte((byte)(value >> 24));
-            s.WriteByte((byte)(value >> 16));
-            s.WriteByte((byte)(value >> 8));
-            s.WriteByte((byte)value);
-        }
-
-        static uint Crc32(byte[] data)
-        {
-            var crc = 0xffffffffu;
-            foreach (var b in data)
-            {
-                crc ^= b;
-                for (var k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? 0xedb88320u ^ (crc >> 1) : crc >> 1;
-            }
-            return ~crc;
         }
 
         public sealed class CompressFormat : Java.Lang.Object
@@ -186,68 +154,44 @@ namespace Android.Graphics
             return Decode(bytes.ToArray(), opts);
         }
 
-        /// <summary>Reads the size from a PNG or JPEG header; anything else does not decode (null, as Android).</summary>
+        /// <summary>Decodes an image (JPEG, PNG, ...; anything else gives null, as on Android); InSampleSize is rounded
+        /// down to a power of two and divides both sides; InJustDecodeBounds gives only the size.</summary>
         static Bitmap Decode(byte[] data, Options opts)
         {
             if (opts != null)
                 opts.OutWidth = opts.OutHeight = -1;
-            if (!Size(data, out var width, out var height))
-                return null;
-            var sample = Math.Max(1, opts?.InSampleSize ?? 1);
-            for (var power = 1; power * 2 <= sample; power *= 2)
-                sample = power * 2;
-            var scaled = sample > 1;
-            if (scaled)
+            using (var codec = SKCodec.Create(new MemoryStream(data)))
             {
-                width = Math.Max(1, width / sample);
-                height = Math.Max(1, height / sample);
-            }
-            if (opts != null)
-            {
-                opts.OutWidth = width;
-                opts.OutHeight = height;
-                if (opts.InJustDecodeBounds)
+                if (codec == null)
                     return null;
-            }
-            return scaled ? Bitmap.CreateBitmap(width, height, Bitmap.Config.Argb8888) : Bitmap.Decoded(width, height, data);
-        }
-
-        static bool Size(byte[] d, out int width, out int height)
-        {
-            width = height = 0;
-            if (d.Length >= 24 && d[0] == 137 && d[1] == 80 && d[2] == 78 && d[3] == 71)
-            {
-                width = d[16] << 24 | d[17] << 16 | d[18] << 8 | d[19];
-                height = d[20] << 24 | d[21] << 16 | d[22] << 8 | d[23];
-                return true;
-            }
-            if (d.Length < 4 || d[0] != 0xff || d[1] != 0xd8)
-                return false;
-            for (var i = 2; i + 9 < d.Length;)
-            {
-                if (d[i] != 0xff)
-                    return false;
-                var marker = d[i + 1];
-                var length = d[i + 2] << 8 | d[i + 3];
-                if (marker >= 0xc0 && marker <= 0xcf && marker != 0xc4 && marker != 0xc8 && marker != 0xcc)
+                var sample = 1;
+                while (sample * 2 <= (opts?.InSampleSize ?? 1))
+                    sample *= 2;
+                var width = Math.Max(1, codec.Info.Width / sample);
+                var height = Math.Max(1, codec.Info.Height / sample);
+                if (opts != null)
                 {
-                    height = d[i + 5] << 8 | d[i + 6];
-                    width = d[i + 7] << 8 | d[i + 8];
-                    return true;
+                    opts.OutWidth = width;
+                    opts.OutHeight = height;
+                    if (opts.InJustDecodeBounds)
+                        return null;
                 }
-                i += 2 + length;
+                var pixels = SKBitmap.Decode(codec);
+                if (pixels == null)
+                    return null;
+                var bitmap = Bitmap.Decoded(pixels);
+                return sample > 1 ? Bitmap.CreateScaledBitmap(bitmap, width, height, true) : bitmap;
             }
-            return false;
         }
     }
 
     public class Matrix : Java.Lang.Object
     {
-        internal float Degrees { get; private set; }
+        internal SKMatrix Value { get; private set; } = SKMatrix.Identity;
 
         public bool PreRotate(float degrees)
         {
-            Degrees += degrees;
+            Value = Value.PreConcat(SKMatrix.CreateRotationDegrees(degrees));
             return true;
         }
     }
