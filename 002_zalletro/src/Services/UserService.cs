@@ -513,7 +513,7 @@ namespace zalletro.Services
         public async Task<bool> ChangeUserEmail(People people)
         {
             //do they have registered email.
-            if (await _databaseService.LogInUser(people.NonConfirmedEmail) == null)
+            if (string.IsNullOrWhiteSpace((await _databaseService.LogInUser(people.NonConfirmedEmail))?.objectId))
             {
 
                 //now change the email address

@@ -99,6 +99,13 @@ namespace zalletro.ViewModels
                     if (nearestShelter != null)
                     {
                         Shelter = nearestShelter;
+
+                        var user = _userService.GetUser();
+                        user.Shelter = Shelter.ShelterName;
+                        user.ShelterState = Shelter.ShelterState;
+                        user.ShelterObjectId = Shelter.ShelterObjectId;
+                        user.ShelterUniqueId = Shelter.ShelterUniqueId;
+                        await _userService.SaveUser(user, true);
                     }
                     else
                     {
@@ -188,7 +195,7 @@ namespace zalletro.ViewModels
         public ICommand UpdateUserDataCommand => _updateUserDataCommand ?? (_updateUserDataCommand = new Command(DoUpdateUserDataCommand));
 
         /// <summary>
-        /// Only leaves the page. Shelter changes are already saved when they are picked.
+        /// Only leaves the page. Shelter changes are already saved when they are picked or found.
         /// </summary>
         private async void DoUpdateUserDataCommand()
         {
