@@ -32,6 +32,8 @@ namespace zalletro.Pages
 		public ActiveWalkPage()
 		{
 			InitializeComponent();
+			_locationService = DependencyService.Get<ILocationService>();
+			_permission = DependencyService.Get<IPermission>();
 			map.MapType = MapType.Street;
 			map.MyLocationEnabled = false;
 			map.UiSettings.CompassEnabled = false;

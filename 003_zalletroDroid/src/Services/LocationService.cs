@@ -243,9 +243,7 @@ namespace zalletro.Droid.Services
 			var predictedLat = kalmanFilter.lat;
 			var predictedLng = kalmanFilter.lng;
 
-			// This is the same object as p0, so p0 is overwritten. The distance computed next
-			// compares the location with itself.
-			Android.Locations.Location predictedLocation = p0;
+			Android.Locations.Location predictedLocation = new Android.Locations.Location(p0);
 
 			predictedLocation.Latitude = predictedLat;
 			predictedLocation.Longitude = predictedLng;

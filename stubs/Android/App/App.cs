@@ -128,13 +128,19 @@ namespace Android.App
         {
         }
 
+        int foregroundId;
+
         public void StartForeground(int id, Notification notification)
         {
+            foregroundId = id;
             NotificationManager.Post(id, notification);
         }
 
+        /// <summary>The service leaves the foreground; its notification goes too if asked.</summary>
         public void StopForeground(bool removeNotification)
         {
+            if (removeNotification)
+                NotificationManager.Cancel(foregroundId);
         }
 
         public void StopSelf()
@@ -233,6 +239,12 @@ namespace Android.App
                 posted.RemoveAll(p => p.Id == id);
                 posted.Add((id, notification));
             }
+        }
+
+        internal static void Cancel(int id)
+        {
+            lock (posted)
+                posted.RemoveAll(p => p.Id == id);
         }
     }
 

@@ -18,6 +18,23 @@ namespace Android.Locations
 			Provider = provider;
 		}
 
+		/// <summary>A copy of l, as Android's copy constructor makes it.</summary>
+		public Location (Location l)
+		{
+			Provider = l.Provider;
+			Latitude = l.Latitude;
+			Longitude = l.Longitude;
+			Time = l.Time;
+			ElapsedRealtimeNanos = l.ElapsedRealtimeNanos;
+			Speed = l.Speed;
+			accuracy = l.accuracy;
+			HasAccuracy = l.HasAccuracy;
+			altitude = l.altitude;
+			HasAltitude = l.HasAltitude;
+			bearing = l.bearing;
+			HasBearing = l.HasBearing;
+		}
+
 		public virtual string Provider { get; set; }
 
 		public virtual double Latitude { get; set; }

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using AndroidHost;
+using MelveTia;
+using Microsoft.AspNetCore.Builder;
+using Xamarin.Forms;
+using Xunit;
+using zalletro.Controls;
+using zalletro.Messages;
+using zalletro.Models;
+using zalletro.Pages;
+using zalletro.Services;
+
+namespace zalletro.Tests
+{
+    /// <summary>Job 5: a walk started from the dashboard and tracked by GPS on ActiveWalkPage (the navigation watcher's
+    /// GPS-only provider, the Kalman filter, the long-running service and its notification, the timer's ticks), stored
+    /// and uploaded; started as StartTests starts it, against a fresh WfadServer.</summary>
+    public class WalkTests : IAsyncLifetime
+    {
+        WebApplication server;
+        string url;
+        string key;
+        string userId;
+        readonly Phone phone = new Phone();
+
+        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
+
+        public async Task DisposeAsync() => await server.DisposeAsync();
+
+        /// <summary>The user signed up on the server, then the same user and a dog stored through the app's own services,
+        /// as sign-up leaves them, and the app started anew on that data.</summary>
+        void StartSignedUp()
+        {
+            phone.Start(url);
+            userId = Task.Run(async () =>
+            {
+                key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
+                return (await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", ShelterObjectId = "shPhl00001" }, key)).Split('|')[0];
+            }).Result;
+            var saved = DependencyService.Get<IUserService>().SaveUser(new People
+            {
+                objectId = userId, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
+                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com",
+                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
+            }, false);
+            Assert.True(phone.WaitFor(() => saved.IsCompleted));
+            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com", EnableForAllActivitiesByDefault = true });
+            phone.Start(url, keepData: true);
+        }
+
+        bool ServerSays(string workoutState, int activeWalkers) => phone.WaitFor(() => Task.Run(async () =>
+            (await WfadClient.GetUser(userId, key)).WorkoutState == workoutState && await WfadClient.GetActiveWalkers(key) == activeWalkers).Result);
+
+        double Shown(string label) => double.Parse(Regex.Match(phone.Screen(), label + @" ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+
+        TimeSpan ShownTime() => TimeSpan.Parse(Regex.Match(phone.Screen(), @"TIME ([\d:]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+
+        static double GreatCircleMeters(double lat1, double lon1, double lat2, double lon2)
+        {
+            double rad(double degrees) => degrees * Math.PI / 180;
+            var a = Math.Pow(Math.Sin(rad(lat2 - lat1) / 2), 2) + Math.Cos(rad(lat1)) * Math.Cos(rad(lat2)) * Math.Pow(Math.Sin(rad(lon2 - lon1) / 2), 2);
+            return 2 * 6371008.8 * Math.Asin(Math.Sqrt(a));
+        }
+
+        /// <summary>Fixes 0.0009 degrees of latitude (about 100 m) apart, going north.</summary>
+        static readonly (double Lat, double Lon)[] Line = Enumerable.Range(0, 8).Select(i => (39.95 + i * 0.0009, -75.16)).ToArray();
+
+        [Fact]
+        public void AWalkIsTrackedPausedResumedAndSaved()
+        {
+            StartSignedUp();
+            phone.Tap("START WALKING NOW!");
+            phone.Tap("Ok");
+            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            Assert.Equal("page MasterPage > MainTabPage > ActiveWalkPage \"Walk\"", phone.Top);
+            Assert.Contains("notification MelveTia: MelveTia is tracking your walk.", phone.Screen());
+            Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
+
+            var miles = new List<double>();
+            void Walk(IEnumerable<(double Lat, double Lon)> fixes)
+            {
+                foreach (var (lat, lon) in fixes)
+                {
+                    phone.Gps(lat, lon, 3);
+                    phone.Wait(1.7);
+                    miles.Add(Shown("MILES"));
+                }
+            }
+            Walk(Line.Take(4));
+            phone.Tap("PAUSE");
+            Assert.True(ServerSays(Utils.STOPPED_WORKOUTSTATE, 1));
+            Assert.DoesNotContain("notification", phone.Screen());
+            var paused = ShownTime();
+            phone.Wait(2);
+            Assert.Equal(paused, ShownTime());
+            phone.Tap("RESUME");
+            Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
+            Walk(Line.Skip(4));
+
+            var map = ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
+            Assert.Equal(new[] { 5, 5 }, map.Polylines.Select(p => p.Positions.Count));
+            Assert.Equal(Line[0].Lat, map.Pins.Single().Position.Latitude);
+            Assert.Equal(map.Polylines[1].Positions.Last(), map.CameraPosition.Target);
+            Assert.True(ShownTime() > paused);
+            Assert.Equal(miles.OrderBy(m => m), miles);
+            Assert.True(miles.Last() > miles[3] && miles[3] > miles[0]);
+
+            phone.Tap("FINISH");
+            Assert.True(ServerSays(Utils.STOPPED_WORKOUTSTATE, 1));
+            phone.Tap("Yes, I'm finished");
+            Assert.True(ServerSays(Utils.SAVED_WORKOUTSTATE, 0));
+            Assert.Equal("page MasterPage > MainTabPage > HistoryAndMapPage \"History\" > HistoryPage", phone.Top);
+            Assert.DoesNotContain("notification", phone.Screen());
+
+            var sum = Enumerable.Range(1, Line.Length - 1).Sum(i => GreatCircleMeters(Line[i - 1].Lat, Line[i - 1].Lon, Line[i].Lat, Line[i].Lon)) / 1609.344;
+            var workouts = DependencyService.Get<IWorkoutService>();
+            var walk = workouts.GetLastWorkout();
+            Assert.Equal(Utils.SAVED_WORKOUTSTATE, walk.WorkoutState);
+            Assert.Equal(new[] { 1, 1, 1, 1, 2, 2, 2, 2 }, workouts.GetPoints(walk.WorkoutHistoryId, 0, 0).Select(p => p.WorkoutSegment));
+            Assert.InRange(walk.Distance, sum * 0.9, sum * 1.1);
+            var uploaded = Task.Run(async () => await WfadClient.GetWorkoutHistory(walk.objectId, key)).Result;
+            Assert.Equal(userId, uploaded.User);
+            Assert.Equal(Utils.SAVED_WORKOUTSTATE, uploaded.WorkoutState);
+            Assert.InRange(double.Parse(uploaded.TrueWorkoutTotalDistance, CultureInfo.InvariantCulture), sum * 0.9, sum * 1.1);
+            Assert.Empty(phone.Crashes);
+        }
+
+        /// <summary>The filter's bound: a fix more than 60 m from the filter's estimate counts as a reject; after more than
+        /// 3 in a row the filter starts anew, so the next fix is taken as it is.</summary>
+        [Fact]
+        public void AFarOffFixIsFilteredAndFourInARowRestartTheFilter()
+        {
+            phone.Start(url);
+            var asked = DependencyService.Get<IPermission>().AskForLocationPermission();
+            phone.Pump();
+            phone.Tap("Ok");
+            Assert.True(phone.WaitFor(() => asked.IsCompleted) && asked.Result);
+            var published = new List<Coordinates>();
+            DependencyService.Get<IMessenger>().Subscribe<LocationMessage>(this, m => published.Add(m.Location.Coordinates));
+            DependencyService.Get<ILocationService>().StartLocationWatcher();
+            phone.Pump();
+
+            foreach (var (lat, lon) in Line.Take(3))
+            {
+                phone.Gps(lat, lon, 3);
+                phone.Wait(1.7);
+            }
+            // The GPS jumps about 50 km and stays there.
+            var far = (Lat: Line[2].Lat + 0.45, Lon: Line[2].Lon);
+            for (var i = 0; i < 5; i++)
+                phone.Gps(far.Lat, far.Lon, 3);
+
+            Assert.Equal(8, published.Count);
+            foreach (var estimate in published.Skip(3).Take(4))
+                Assert.True(GreatCircleMeters(estimate.Latitude, estimate.Longitude, far.Lat, far.Lon) > 60);
+            Assert.Equal(far.Lat, published[7].Latitude);
+            Assert.Equal(far.Lon, published[7].Longitude);
+        }
+    }
+}
