@@ -26,7 +26,7 @@ namespace zalletro.Pages
         {
             // Any URL lacking the challenges host opens in the device browser; cancelling keeps
             // the web view on its page.
-            if (!e.Url.Contains("group.pawtracks.example"))
+            if (!e.Url.Contains("group.example"))
             {
                 Device.OpenUri(new Uri(e.Url));
                 e.Cancel = true;

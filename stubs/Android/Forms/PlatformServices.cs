@@ -1,8 +1,9 @@
 // Stands in for the platform services that Xamarin.Forms' Android platform gives Forms (Device.PlatformServices):
 // the main thread is the main looper's (BeginInvokeOnMainThread queues there), timers and animation frames run
 // in real time and call back on the main thread, the platform is "Android", uris to open are handed to whoever
-// records them, and named font sizes are Android's.
+// records them, named font sizes are Android's, and the app's isolated storage (where UriImageSource caches) is .NET's.
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -68,7 +69,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public Task<System.IO.Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage here");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage(System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication());
 
         public void OpenUriAction(Uri uri) => openUri(uri);
 
@@ -87,6 +88,32 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>No view has a native control to measure here.</summary>
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+
+        sealed class IsolatedStorage : IIsolatedStorageFile
+        {
+            readonly System.IO.IsolatedStorage.IsolatedStorageFile store;
+
+            public IsolatedStorage(System.IO.IsolatedStorage.IsolatedStorageFile store)
+            {
+                this.store = store;
+            }
+
+            public Task CreateDirectoryAsync(string path)
+            {
+                store.CreateDirectory(path);
+                return Task.CompletedTask;
+            }
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(store.DirectoryExists(path));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(store.FileExists(path));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(store.GetLastWriteTime(path));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(store.OpenFile(path, mode, access));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(store.OpenFile(path, mode, access, share));
+        }
 
         /// <summary>Animation frames: about 60 a second on the main thread while an animation runs.</summary>
         sealed class FrameTicker : Ticker

@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using AndroidHost;
+using MelveTia;
+using Microsoft.AspNetCore.Builder;
+using Rg.Plugins.Popup.Services;
+using Sharpnado.Presentation.Forms.RenderedViews;
+using Xamarin.Forms;
+using Xunit;
+using zalletro.Controls;
+using zalletro.Models;
+using zalletro.Services;
+using zalletro.ViewModels;
+
+namespace zalletro.Tests
+{
+    /// <summary>Jobs 7, 8, 9: the community ranks, the winning walkers popup and the challenges page of a signed-up user
+    /// whose shelter has other walkers on the server; started as StartTests starts it, against a fresh WfadServer.</summary>
+    public class CommunityTests : IAsyncLifetime
+    {
+        WebApplication server;
+        string url;
+        readonly Phone phone = new Phone();
+
+        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
+
+        public async Task DisposeAsync() => await server.DisposeAsync();
+
+        /// <summary>A walker on the server: saved, updated with a shelter and a walk state, with one walk of the minutes.</summary>
+        static async Task<string> Walker(string key, string name, string shelterId, string shelter, string state, int minutes)
+        {
+            var user = new apiUsers { email = name + "@example.com", username = name + "@example.com", FirstName = name };
+            user.objectId = (await WfadClient.SaveUser(user, key)).Split('|')[0];
+            user.ShelterObjectId = shelterId;
+            user.ShelterName = shelter;
+            user.ShelterState = "Pennsylvania";
+            user.WorkoutState = state;
+            await WfadClient.UpdateUser(user, key);
+            await WfadClient.SaveWorkout(new apiWorkoutHistory { objectId = "w" + name, User = user.objectId, WorkoutState = Utils.SAVED_WORKOUTSTATE, TotalWorkoutMinutes = minutes.ToString(), CreatedAt = DateTime.Now }, key);
+            return user.objectId;
+        }
+
+        /// <summary>Ann (150 minutes), Bob (320, walking now) and Cat (40) of one shelter and Dan (500) of another on the
+        /// server; Ann is the app's user, stored with a dog through the app's own services; the app started anew.</summary>
+        string StartWithWalkers()
+        {
+            phone.Start(url);
+            var id = Task.Run(async () =>
+            {
+                var key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
+                var ann = await Walker(key, "Ann", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 150);
+                await Walker(key, "Bob", "shPhl00001", "Schuylkill Paws Rescue", Utils.STARTED_WORKOUTSTATE, 320);
+                await Walker(key, "Cat", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 40);
+                await Walker(key, "Dan", "shPit00002", "Three Rivers Animal Haven", Utils.SAVED_WORKOUTSTATE, 500);
+                return ann;
+            }).Result;
+            var saved = DependencyService.Get<IUserService>().SaveUser(new People
+            {
+                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
+                ConfirmedEmail = "Ann@example.com", UserId = "Ann@example.com", Username = "Ann@example.com",
+                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
+            }, false);
+            Assert.True(phone.WaitFor(() => saved.IsCompleted));
+            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "Ann@example.com" });
+            phone.Start(url, keepData: true);
+            return id;
+        }
+
+        [Fact]
+        public void TheShelterRankListsItsWalkersByPointsWithTheWalkingOneActive()
+        {
+            StartWithWalkers();
+
+            phone.Tap("Community");
+            Assert.True(phone.WaitFor("1 Active Walker"), phone.Screen());
+            var screen = phone.Screen();
+            Assert.Contains("  Schuylkill Paws Rescue\n  - 1 | Bob | Level 4\n  - 2 | Ann | Level 2\n  - 3 | Cat | Level 1\n", screen);
+            Assert.DoesNotContain("Dan", screen);
+            var ranks = ((CommunityViewModel)HideableTabbedPage.Instance.CurrentPage.BindingContext).RankData.Cast<CommunityRankViewModel>();
+            Assert.Equal(new[] { true, false, false }, ranks.Select(r => r.ActiveWalker));
+            // All walkers: Dan of the other shelter first.
+            phone.Tap("MELVETIA");
+            Assert.True(phone.WaitFor("- 1 | Dan | Level 6"), phone.Screen());
+            Assert.Contains("- 1 | Dan | Level 6\n  - 2 | Bob | Level 4\n  - 3 | Ann | Level 2\n  - 4 | Cat | Level 1\n", phone.Screen());
+            Assert.Empty(phone.Crashes);
+        }
+
+        [Fact]
+        public void TheTrophyShowsTheWinningWalkersCardsWithTheServersTextAndSwipes()
+        {
+            StartWithWalkers();
+
+            phone.Tap("Trophy");
+            Assert.True(phone.WaitFor("| Dan | PITTSBURGH - PA |"), phone.Screen());
+            var cards = phone.Screen().Split('\n').Where(line => line.Contains("Thank you for walking!")).ToList();
+            Assert.Equal(new[] { "Ann", "Bob", "Cat", "Dan" }, cards.Select(card => card.Split(" | ")[3]));
+            Assert.Contains("| Thank you for walking! | [popup_close] | Ann | PHILADELPHIA - PA | Your walks this week earned a donation for your shelter. | Schuylkill Paws Rescue |", cards[0]);
+            // A swipe to the left shows the next card, one to the right the one before.
+            var popup = PopupNavigation.Instance.PopupStack.Single();
+            var cardList = ((StackLayout)popup.Content).Children.OfType<HorizontalListView>().Single();
+            Swipe(popup, SwipeDirection.Left);
+            Assert.Equal(1, cardList.CurrentIndex);
+            Swipe(popup, SwipeDirection.Right);
+            Assert.Equal(0, cardList.CurrentIndex);
+            Assert.Empty(phone.Crashes);
+        }
+
+        /// <summary>A swipe over the popup, as the platform reports it to the popup's swipe gestures.</summary>
+        void Swipe(Rg.Plugins.Popup.Pages.PopupPage popup, SwipeDirection direction)
+        {
+            var view = popup.Content;
+            view.GestureRecognizers.OfType<SwipeGestureRecognizer>().Single(g => g.Direction == direction).SendSwiped(view, direction);
+            phone.Pump();
+        }
+
+        [Fact]
+        public void TheChallengesPageShowsTheUsersChallengesAddress()
+        {
+            var id = StartWithWalkers();
+
+            phone.Tap("Challenges");
+            var address = "http://group.example/default.aspx?User=" + id;
+            Assert.True(phone.WaitFor("web " + address), phone.Screen());
+            // The web view loads it (Android's web view renderer reports the navigation first): the page keeps it.
+            var web = (WebView)((Grid)((ContentView)((ContentPage)HideableTabbedPage.Instance.CurrentPage).Content).Content).Children.OfType<StackLayout>().Single().Children[0];
+            var opened = Forms.OpenedUris.Count;
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, web.Source, address);
+            ((IWebViewController)web).SendNavigating(navigating);
+            Assert.False(navigating.Cancel);
+            Assert.Equal(opened, Forms.OpenedUris.Count);
+            Assert.Empty(phone.Crashes);
+        }
+    }
+}
