@@ -205,9 +205,11 @@ namespace AndroidHost
                 page.IsPlatformEnabled = true;
                 foreach (var element in Descendants(page))
                 {
-                    if (!(element is Picker || element is Cell && element.Parent is ListView) || rendered.TryGetValue(element, out _))
+                    // A list that recycles its cells makes new ones each time it is asked: a row is its item there.
+                    var key = element.Parent is ListView recycling && recycling.CachingStrategy != ListViewCachingStrategy.RetainElement ? element.BindingContext ?? element : element;
+                    if (!(element is Picker || element is Cell && element.Parent is ListView) || rendered.TryGetValue(key, out _))
                         continue;
-                    rendered.Add(element, null);
+                    rendered.Add(key, null);
                     if (element is Picker picker)
                         picker.FocusChangeRequested += (sender, e) =>
                         {
@@ -690,13 +692,17 @@ namespace AndroidHost
                 case "open":
                     Open();
                     break;
+                case "picture":
+                    // The photo the camera takes or the gallery hands back from now on (none: the user backs out).
+                    Android.App.Activity.NextPicture = rest == "" ? null : Path.GetFullPath(rest);
+                    break;
                 case "wait":
                     Wait(numbers()[0]);
                     break;
                 case "quit":
                     return false;
                 default:
-                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], push TEXT, home, open, wait SECONDS, quit");
+                    throw new InvalidOperationException("commands: tap TEXT, type FIELD TEXT, back, gps LAT LON [ACCURACY], push TEXT, home, open, picture [FILE], wait SECONDS, quit");
             }
             return true;
         }

@@ -1,6 +1,7 @@
 // Stands in for Android running the app on a phone: starts it (Phone.Start) and reads the user's commands from
 // standard input, one a line, printing the screen after each:
-//   tap TEXT | type FIELD TEXT | back | gps LAT LON [ACCURACY] | push TEXT | home | open | wait SECONDS | quit
+//   tap TEXT | type FIELD TEXT | back | gps LAT LON [ACCURACY] | push TEXT | home | open | picture [FILE] | wait SECONDS | quit
+// (picture: the photo the camera takes or the gallery hands back)
 // WFAD_API_URL names the server (default http://127.0.0.1:5080/api/); --keep-data keeps the app's data of the last run.
 using System;
 using System.IO;
