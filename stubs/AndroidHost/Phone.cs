@@ -269,6 +269,9 @@ namespace AndroidHost
                     var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
                     var content = template.CreateContent();
                     views[item] = view = content as View ?? ((ViewCell)content).View;
+                    // As the native list's view holder does, a template's cell is bound to the item too: its own bindings run.
+                    if (content is ViewCell cell)
+                        cell.BindingContext = item;
                     view.BindingContext = item;
                     view.Parent = list;
                 }
@@ -405,10 +408,11 @@ namespace AndroidHost
                 if (tabs != null)
                 {
                     var line = "tabs:";
+                    var container = page;
                     foreach (var tab in tabs.ToList())
                     {
                         line += (line.EndsWith(":") ? " " : " | ") + (tab == ((IPageContainer<Page>)page).CurrentPage ? "*" : "") + tab.Title;
-                        layer.Items.Add(new Item { Name = tab.Title, Tap = () => Select(page, tab) });
+                        layer.Items.Add(new Item { Name = tab.Title, Tap = () => Select(container, tab) });
                     }
                     layer.Items.Insert(0, new Item { Line = line });
                 }

@@ -155,8 +155,8 @@ namespace zalletro.Pages
                                     // Caps max zoom at 17 while fitting bounds so a very short
                                     // route isn't zoomed in too far. The previous limit is
                                     // restored afterwards.
-                                    var prevZoom = await SnapShotMap.GetMaxZoom();
-                                    SnapShotMap.SetMaxZoom(17);
+                                    var prevZoom = SnapShotMap.GetMaxZoom != null ? await SnapShotMap.GetMaxZoom() : double.NaN;
+                                    SnapShotMap.SetMaxZoom?.Invoke(17);
 
                                     var latlngBounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(allPolyline.Positions);
                                     // The loop only adds a line when the next segment begins, so
@@ -166,7 +166,7 @@ namespace zalletro.Pages
                                     // 48.
                                     await SnapShotMap.MoveCamera(CameraUpdateFactory.NewBounds(latlngBounds, (int)(SnapShotMap.Width * 0.12)));
 
-                                    SnapShotMap.SetMaxZoom(prevZoom);
+                                    SnapShotMap.SetMaxZoom?.Invoke(prevZoom);
                                 });
                             }
                             else
@@ -183,13 +183,13 @@ namespace zalletro.Pages
 
                                 await ThreadHelper.RunOnMainThreadAync(async () =>
                                 {
-                                    var prevZoom = await SnapShotMap.GetMaxZoom();
-                                    SnapShotMap.SetMaxZoom(17);
+                                    var prevZoom = SnapShotMap.GetMaxZoom != null ? await SnapShotMap.GetMaxZoom() : double.NaN;
+                                    SnapShotMap.SetMaxZoom?.Invoke(17);
 
                                     var latlngBounds = Xamarin.Forms.GoogleMaps.Bounds.FromPositions(position);
                                     await SnapShotMap.MoveCamera(CameraUpdateFactory.NewBounds(latlngBounds, (int)(SnapShotMap.Width * 0.12)));
 
-                                    SnapShotMap.SetMaxZoom(prevZoom);
+                                    SnapShotMap.SetMaxZoom?.Invoke(prevZoom);
                                 });
 
                             }

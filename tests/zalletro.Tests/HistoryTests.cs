@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Android.Content;
+using Android.Graphics;
+using AndroidHost;
+using MelveTia;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+using zalletro.Controls;
+using zalletro.Effects;
+using zalletro.Models;
+using zalletro.Pages;
+using zalletro.Services;
+
+namespace zalletro.Tests
+{
+    /// <summary>Job 6: the history tab of a signed-up user, started as StartTests starts it, against a fresh WfadServer:
+    /// the server's walk restored beside the phone's, totals by time frame, a walk's route on its map, a walk shared.</summary>
+    public class HistoryTests : IAsyncLifetime
+    {
+        WebApplication server;
+        string url;
+        readonly Phone phone = new Phone();
+
+        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
+
+        public async Task DisposeAsync() => await server.DisposeAsync();
+
+        [Fact]
+        public void TheHistoryRestoresTheServersWalkFiltersOpensItsRouteAndShares()
+        {
+            phone.Start(url);
+            // A walk of 20 days ago that only the server holds, its route packed as the app packs it (JSON, gzip, base64).
+            var route = new MemoryStream();
+            using (var zip = new GZipStream(route, CompressionMode.Compress))
+                zip.Write(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new[] { new WorkoutMaps { Lat = 40, Long = -75, UUID = "p1" }, new WorkoutMaps { Lat = 40.01, Long = -75, UUID = "p2" } })));
+            var id = Task.Run(async () =>
+            {
+                var key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
+                var userId = (await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", ShelterObjectId = "shPhl00001" }, key)).Split('|')[0];
+                await WfadClient.SaveWorkout(new apiWorkoutHistory
+                {
+                    objectId = "w1", User = userId, WorkoutTypeId = "2", WorkoutState = Utils.SAVED_WORKOUTSTATE, TimeStamp = DateTime.Now.AddDays(-20).ToString(),
+                    TotalWorkoutMinutes = "30", TrueWorkoutTotalDistance = "1.5", AverageSpeed = "3", DogNamesAndIds = "Rex|, x,", ShelterName = "Schuylkill Paws Rescue",
+                    AllLatLongs = Convert.ToBase64String(route.ToArray()),
+                }, key);
+                return userId;
+            }).Result;
+            var saved = DependencyService.Get<IUserService>().SaveUser(new People
+            {
+                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
+                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com",
+                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
+            }, false);
+            Assert.True(phone.WaitFor(() => saved.IsCompleted));
+            var dogs = DependencyService.Get<IDogService>();
+            dogs.AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com", EnableForAllActivitiesByDefault = true });
+            // A walk of now on the phone, stored as a walk stores it: its points, then its end, saved.
+            var workouts = DependencyService.Get<IWorkoutService>();
+            var walk = workouts.NewWorkout(2, dogs.GetDogs().ToArray(), "s1");
+            var lastPoint = 0;
+            for (var i = 0; i < 3; i++)
+                lastPoint = workouts.RecordStep(new WorkoutMaps { WorkoutHistoryId = walk.WorkoutHistoryId, Lat = 39.95 + i * 0.001, Long = -75.16, TimeStamp = DateTime.Now, UUID = Guid.NewGuid().ToString() });
+            workouts.RecordWorkoutHistory(walk.WorkoutHistoryId, TimeSpan.FromMinutes(10), 0.25, null, 0, 1.5, null, null, Utils.SAVED_WORKOUTSTATE, true);
+
+            // The start uploads the phone's walk, then restores the one the phone lacks.
+            phone.Start(url, keepData: true);
+            Assert.True(phone.WaitFor(() => DependencyService.Get<IWorkoutService>().GetWorkoutCount() == 2));
+            phone.Tap("History");
+            phone.Tap("Last 7 Days");
+            phone.Tap("All Time");
+            Assert.True(phone.WaitFor("Distance: 1.50 Miles | Average Speed: 3.00 MPH | Walking with Rex"), phone.Screen());
+            var screen = phone.Screen();
+            Assert.Contains("Distance: 0.25 Miles | Average Speed: 1.50 MPH | Walking with Rex", screen);
+            Assert.Contains("Distance: 1.75\n  Time: 00:40:00", screen);
+
+            // The older walk opens on the map pages: its route, as the server kept it, on the route map.
+            phone.Tap("Distance: 1.50 Miles");
+            Assert.True(phone.WaitFor("HistoryMapPage"), phone.Screen());
+            phone.Tap("00:30:00");
+            var map = ((RouteMapPage)((NavigationPage)((FlyoutPage)phone.App.MainPage).Detail).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("SnapShotMap");
+            Assert.True(phone.WaitFor(() => phone.Top == "page MasterPage > RouteMapPage" && map.Polylines.Count == 1), phone.Screen());
+            Assert.Equal(new[] { 40, 40.01 }, map.Pins.Select(p => p.Position.Latitude));
+            Assert.Equal(new[] { 40, 40, 40.01 }, map.Polylines[0].Positions.Select(p => p.Latitude));
+            phone.Back();
+
+            // The newer walk shared: SHARE asks the capture effect's platform half (003's CaptureScreenshotEffect, a
+            // renderer part, not run here) for the panel as a PNG; it is played here as it does it, on a blank bitmap.
+            phone.Tap("map_share_button");
+            var capture = PopupNavigation.Instance.PopupStack.OfType<ShareWorkoutPickerPopupPage>().Single().FindByName<StackLayout>("CaptureStackLayout").Effects.OfType<CaptureScreenshotEffect>().Single();
+            capture.CaptureImageEvent += (sender, e) =>
+            {
+                var png = new MemoryStream();
+                Bitmap.CreateBitmap(320, 240, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Png, 90, png);
+                capture.CaptureImageData(png.ToArray());
+            };
+            Assert.Contains("Miles\n  0.25\n", phone.Screen());
+            phone.Tap("SHARE");
+            var send = (Intent)Context.StartedActivities.Last().Extras["android.intent.extra.INTENT"];
+            Assert.Equal((Intent.ActionSend, "image/png"), (send.Action, send.Type));
+            var image = (Android.Net.Uri)send.Extras[Intent.ExtraStream];
+            Assert.EndsWith($"/ShareMap_{walk.WorkoutHistoryId}_{lastPoint}.png", image.ToString());
+            Assert.Equal((byte)0x89, phone.Activity.ContentResolver.OpenInputStream(image).ReadByte());
+
+            // Back on the list, the last 7 days leave out the older walk.
+            phone.Tap("popup_close");
+            phone.Tap("BACK");
+            phone.Tap("All Time");
+            phone.Tap("Last 7 Days");
+            Assert.True(phone.WaitFor("Distance: 0.25 Miles"), phone.Screen());
+            screen = phone.Screen();
+            Assert.DoesNotContain("Distance: 1.50 Miles", screen);
+            Assert.Contains("Distance: 0.25\n  Time: 00:10:00", screen);
+            Assert.Empty(phone.Crashes);
+        }
+    }
+}
