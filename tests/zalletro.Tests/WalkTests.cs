@@ -126,6 +126,7 @@ namespace zalletro.Tests
             var uploaded = Task.Run(async () => await WfadClient.GetWorkoutHistory(walk.objectId, key)).Result;
             Assert.Equal(userId, uploaded.User);
             Assert.Equal(Utils.SAVED_WORKOUTSTATE, uploaded.WorkoutState);
+            Assert.StartsWith("Rex|", uploaded.DogNamesAndIds);
             Assert.InRange(double.Parse(uploaded.TrueWorkoutTotalDistance, CultureInfo.InvariantCulture), sum * 0.9, sum * 1.1);
             Assert.Empty(phone.Crashes);
         }
