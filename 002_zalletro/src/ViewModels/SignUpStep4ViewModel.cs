@@ -74,12 +74,17 @@ namespace zalletro.ViewModels
         }
         async void DoTurnOnLocationCommand()
         {
+            _busy = true;
             await _permission.AskForLocationPermission();
 
             var locationPermissionResult = await _permission.CheckForLocationPermission();
             if (locationPermissionResult == PermissionStatus.Granted || locationPermissionResult == PermissionStatus.Never)
             {
                 ContinueToNextScreen();
+            }
+            else
+            {
+                _busy = false;
             }
         }
         /// <summary>
