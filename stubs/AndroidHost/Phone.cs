@@ -16,6 +16,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Locations;
 using Android.OS;
@@ -85,15 +87,24 @@ namespace AndroidHost
             Crashes.Clear();
             // The last app's threads would go on in this process: its TimerService loop would publish its ticks to the new
             // app, and work in flight (a call to the server) would write into the new app's database. They stand for
-            // threads of the old process, so the timer is silenced and the old database service loses its file.
+            // threads of the old process, so the timer is silenced and the old database service goes on with a copy of its
+            // file.
             var implementations = (IDictionary)typeof(DependencyService).GetField("DependencyImplementations", Hidden).GetValue(null);
             foreach (var data in implementations.Values)
             {
                 var instance = data?.GetType().GetProperty("GlobalInstance").GetValue(data);
                 if (instance is ITimerService)
                     instance.GetType().GetField("_messenger", Hidden).SetValue(instance, null);
-                else if (instance is IWFADSQLiteConnectionService)
-                    instance.GetType().GetField("dbPath", Hidden).SetValue(instance, null);
+                else if (instance is IWFADSQLiteConnectionService oldDatabase)
+                {
+                    var file = instance.GetType().GetField("dbPath", Hidden);
+                    var locked = Monitor.TryEnter(oldDatabase.GetLock(), 1000);
+                    if (File.Exists((string)file.GetValue(instance)))
+                        File.Copy((string)file.GetValue(instance), Path.Combine(storage, "old-process.sql"), true);
+                    file.SetValue(instance, Path.Combine(storage, "old-process.sql"));
+                    if (locked)
+                        Monitor.Exit(oldDatabase.GetLock());
+                }
             }
             implementations.Clear();
             ((IList)typeof(DependencyService).GetField("DependencyTypes", Hidden).GetValue(null)).Clear();
@@ -101,8 +112,23 @@ namespace AndroidHost
             typeof(MessagingCenter).GetMethod("ClearSubscribers", Hidden).Invoke(null, null);
             Application.ClearCurrent();
             ((IList)PopupNavigation.Instance.GetType().GetField("_popupStack", Hidden).GetValue(PopupNavigation.Instance)).Clear();
+            // The app's own statics as a new process has them: semaphores free; no current instance, pending request or
+            // object of the app (weak references, task sources, the app's types); flags down; WfadClient's user empty.
+            var app = new[] { typeof(zalletro.App), typeof(MainActivity), typeof(MelveTia.WfadClient) }.Select(t => t.Assembly).ToList();
+            foreach (var field in app.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly))
+            {
+                var type = field.FieldType;
+                if (type == typeof(SemaphoreSlim))
+                    field.SetValue(null, new SemaphoreSlim(1, 1));
+                else if (type == typeof(bool))
+                    field.SetValue(null, false);
+                else if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(WeakReference<>) || type.GetGenericTypeDefinition() == typeof(TaskCompletionSource<>))
+                    || new[] { type }.Concat(type.GenericTypeArguments).Any(t => app.Contains(t.Assembly)))
+                    field.SetValue(null, null);
+            }
             typeof(MelveTia.WfadClient).GetField("mCurrentUser", Hidden).SetValue(null, new MelveTia.apiUsers());
-            zalletro.Pages.WinningWalkersPopupPage.OnScreen = false;
             // The system services forget what the old process registered with them (location listeners, ...).
             var services = (IDictionary)typeof(Context).GetField("services", Hidden).GetValue(null);
             foreach (var name in services.Keys.Cast<object>().ToList())

@@ -29,7 +29,7 @@ namespace Xamarin.Forms
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
-            Device.PlatformServices = new Platform.Android.PlatformServices(Looper.MainLooper, uri => { lock (openedUris) openedUris.Add(uri); });
+            Device.PlatformServices = new Platform.Android.PlatformServices(uri => { lock (openedUris) openedUris.Add(uri); });
             Device.Info = new ScreenInfo(activity.Resources.DisplayMetrics);
             Device.SetIdiom(TargetIdiom.Phone);
             Ticker.SetDefault(null);

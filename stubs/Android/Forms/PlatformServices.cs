@@ -1,5 +1,6 @@
 // Stands in for the platform services that Xamarin.Forms' Android platform gives Forms (Device.PlatformServices):
-// the main thread is the main looper's (BeginInvokeOnMainThread queues there), timers and animation frames run
+// the main thread is the main looper's (BeginInvokeOnMainThread queues on the looper of the process the calling code
+// belongs to: Looper.MainLooper), timers and animation frames run
 // in real time and call back on the main thread, the platform is "Android", uris to open are handed to whoever
 // records them, named font sizes are Android's, and the app's isolated storage (where UriImageSource caches) is .NET's.
 using System;
@@ -19,24 +20,22 @@ namespace Xamarin.Forms.Platform.Android
     {
         static readonly HttpClient http = new HttpClient();
 
-        readonly Looper looper;
         readonly Action<Uri> openUri;
 
-        public PlatformServices(Looper looper, Action<Uri> openUri)
+        public PlatformServices(Action<Uri> openUri)
         {
-            this.looper = looper;
             this.openUri = openUri;
         }
 
-        public bool IsInvokeRequired => !looper.IsCurrentThread;
+        public bool IsInvokeRequired => !Looper.MainLooper.IsCurrentThread;
 
         public string RuntimePlatform => Device.Android;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-        public void BeginInvokeOnMainThread(Action action) => looper.Post(action);
+        public void BeginInvokeOnMainThread(Action action) => Looper.MainLooper.Post(action);
 
-        public Ticker CreateTicker() => new FrameTicker(looper);
+        public Ticker CreateTicker() => new FrameTicker(Looper.MainLooper);
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
@@ -74,12 +73,15 @@ namespace Xamarin.Forms.Platform.Android
         public void OpenUriAction(Uri uri) => openUri(uri);
 
         /// <summary>Calls back on the main thread after each interval for as long as the callback answers true.</summary>
-        public void StartTimer(TimeSpan interval, Func<bool> callback) =>
+        public void StartTimer(TimeSpan interval, Func<bool> callback)
+        {
+            var looper = Looper.MainLooper;
             Task.Delay(interval).ContinueWith(_ => looper.Post(() =>
             {
                 if (callback())
                     StartTimer(interval, callback);
             }));
+        }
 
         /// <summary>Android apps do not quit themselves; as on Android, nothing happens.</summary>
         public void QuitApplication()

@@ -2,6 +2,9 @@
 // calling thread the main thread, with a new queue, and installs there the SynchronizationContext that Xamarin.Android
 // gives the main thread: its posts go to the queue, so awaits come back to the main thread. Android runs the queue for
 // ever; here whoever is Android (the host example, a test) runs it: RunQueued runs what is queued, WaitForWork waits.
+// The app can be started again in this one process (by the host or a test), each start standing for a new process:
+// MainLooper is the looper of the start that the calling code comes from (work flows its execution context into its
+// threads, tasks and timers), so work left over from an earlier start queues on that start's looper, which nobody runs.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -18,14 +21,17 @@ namespace Android.OS
             this.thread = thread;
         }
 
-        public static Looper MainLooper { get; private set; } = new Looper(null);
+        static readonly Looper unprepared = new Looper(null);
+        static readonly AsyncLocal<Looper> main = new AsyncLocal<Looper>();
+
+        public static Looper MainLooper => main.Value ?? unprepared;
 
         public bool IsCurrentThread => Thread.CurrentThread == thread;
 
         public static void PrepareMainLooper()
         {
-            MainLooper = new Looper(Thread.CurrentThread);
-            SynchronizationContext.SetSynchronizationContext(new MainThreadContext(MainLooper));
+            main.Value = new Looper(Thread.CurrentThread);
+            SynchronizationContext.SetSynchronizationContext(new MainThreadContext(main.Value));
         }
 
         public void Post(Action action)
