@@ -78,9 +78,9 @@ namespace zalletro.Pages
                 VerticalOptions = LayoutOptions.Start,
                 HorizontalOptions = LayoutOptions.Center,
                 CollectionPadding = new Thickness(10, 0, 10, 0),
-                ItemHeight = (int)FromResources<double>("dashboardHorizontalListViewItemHeight"),
+                ItemHeight = FromResources<double>("dashboardHorizontalListViewItemHeight"),
                 ItemSpacing = 2,
-                ItemWidth = (int)FromResources<double>("dashboardHorizontalListViewItemWidth"),
+                ItemWidth = FromResources<double>("dashboardHorizontalListViewItemWidth"),
                 SnapStyle = SnapStyle.None,
                 WidthRequest = FromResources<double>("dashboardHorizontalListViewWidth")
             };
