@@ -138,7 +138,6 @@ namespace AndroidHost
             ((IDictionary)typeof(Context).GetField("preferences", Hidden).GetValue(null)).Clear();
             ((ICollection<string>)typeof(Context).GetField("granted", Hidden).GetValue(null)).Clear();
             ((IList)typeof(Android.App.NotificationManager).GetField("posted", Hidden).GetValue(null)).Clear();
-            ((IDictionary)typeof(Android.App.NotificationManager).GetField("channels", Hidden).GetValue(null)).Clear();
             var database = (IWFADSQLiteConnectionService)Activator.CreateInstance(typeof(zalletro.App).Assembly.GetType("zalletro.Services.WFADSQLiteConnectionService"), true);
             string path;
             using (var connection = database.Create())

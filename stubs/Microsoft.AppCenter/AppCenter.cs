@@ -2,7 +2,6 @@
 // there is no App Center service to report to, so starting it and its services sends nothing.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace Microsoft.AppCenter
 {
@@ -37,11 +36,6 @@ namespace Microsoft.AppCenter.Crashes
 
     public class ErrorAttachmentLog
     {
-        public string ContentType { get; set; }
-        public byte[] Data { get; set; }
-        public string FileName { get; set; }
-
-        public static ErrorAttachmentLog AttachmentWithText(string text, string fileName) =>
-            new ErrorAttachmentLog { ContentType = "text/plain", Data = Encoding.UTF8.GetBytes(text), FileName = fileName };
+        public static ErrorAttachmentLog AttachmentWithText(string text, string fileName) => new ErrorAttachmentLog();
     }
 }

@@ -15,10 +15,6 @@ namespace Sharpnado.Presentation.Forms.Effects
 
         public static ICommand GetTap(BindableObject view) => (ICommand)view.GetValue(TapProperty);
 
-        public static void SetTap(BindableObject view, ICommand value) => view.SetValue(TapProperty, value);
-
         public static object GetTapParameter(BindableObject view) => view.GetValue(TapParameterProperty);
-
-        public static void SetTapParameter(BindableObject view, object value) => view.SetValue(TapParameterProperty, value);
     }
 }

@@ -31,10 +31,7 @@ namespace Xamarin.Forms.GoogleMaps
     {
         internal CameraMoveStartedEventArgs(bool isGesture)
         {
-            IsGesture = isGesture;
         }
-
-        public bool IsGesture { get; }
     }
 
     public class Map : View

@@ -204,21 +204,14 @@ namespace Android.App
     {
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {
-            Id = id;
-            Name = name;
-            Importance = importance;
         }
 
-        public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
         public string Description { get; set; }
     }
 
-    /// <summary>Records the channels created and the notifications shown, newest last.</summary>
+    /// <summary>Records the notifications shown, newest last; a channel needs nothing kept.</summary>
     public class NotificationManager : Java.Lang.Object
     {
-        static readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
         static readonly List<(int Id, Notification Notification)> posted = new List<(int, Notification)>();
 
         public static IReadOnlyList<(int Id, Notification Notification)> Posted
@@ -228,8 +221,6 @@ namespace Android.App
 
         public void CreateNotificationChannel(NotificationChannel channel)
         {
-            lock (channels)
-                channels[channel.Id] = channel;
         }
 
         internal static void Post(int id, Notification notification)

@@ -46,13 +46,7 @@ namespace Android.Content
     {
         public ComponentName(string pkg, string cls)
         {
-            PackageName = pkg;
-            ClassName = cls;
         }
-
-        public string PackageName { get; }
-
-        public string ClassName { get; }
     }
 
     public interface IServiceConnection : IJavaObject
@@ -66,8 +60,6 @@ namespace Android.Content
         public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ExtraStream = "android.intent.extra.STREAM";
-
-        readonly List<string> categories = new List<string>();
 
         public Intent(string action)
         {
@@ -91,8 +83,6 @@ namespace Android.Content
 
         public Android.Net.Uri Data { get; set; }
 
-        public ActivityFlags Flags { get; private set; }
-
         public string Type { get; private set; }
 
         public IDictionary<string, object> Extras { get; } = new Dictionary<string, object>();
@@ -105,23 +95,11 @@ namespace Android.Content
             return intent;
         }
 
-        public Intent AddCategory(string category)
-        {
-            categories.Add(category);
-            return this;
-        }
+        public Intent AddCategory(string category) => this;
 
-        public Intent AddFlags(ActivityFlags flags)
-        {
-            Flags |= flags;
-            return this;
-        }
+        public Intent AddFlags(ActivityFlags flags) => this;
 
-        public Intent SetFlags(ActivityFlags flags)
-        {
-            Flags = flags;
-            return this;
-        }
+        public Intent SetFlags(ActivityFlags flags) => this;
 
         public Intent SetType(string type)
         {

@@ -20,8 +20,6 @@ namespace Android.Graphics
         public static Color Transparent => new Color(0);
         public static Color White => new Color(unchecked((int)0xffffffff));
 
-        public int ToArgb() => argb;
-
         public static Color ParseColor(string colorString)
         {
             var hex = colorString.TrimStart('#');
