@@ -283,6 +283,8 @@ namespace zalletro.ViewModels
                 // Maps the choice back by name, so duplicate names always resolve to the first
                 // match.
                 var index = availableActivityNames.IndexOf(action);
+                // The dashboard picks from the filtered list, the history from the full one.
+                DependencyService.Get<IMessenger>().Publish(new ActivityChosenMessage(this, availableActivities[index], !filter));
                 return availableActivities[index];
             }
             return null;
