@@ -1,71 +1,43 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Rg.Plugins.Popup.Services;
 using Sharpnado.Presentation.Forms.RenderedViews;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Controls;
-using zalletro.Models;
-using zalletro.Services;
 using zalletro.ViewModels;
 
 namespace zalletro.Tests
 {
     /// <summary>Jobs 7, 8, 9: the community ranks, the winning walkers popup and the challenges page of a signed-up user
     /// whose shelter has other walkers on the server; started as StartTests starts it, against a fresh WfadServer.</summary>
-    public class CommunityTests : IAsyncLifetime
+    public class CommunityTests : AppTest
     {
-        WebApplication server;
-        string url;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
-        /// <summary>A walker on the server: saved, updated with a shelter and a walk state, with one walk of the minutes.</summary>
-        static async Task<string> Walker(string key, string name, string shelterId, string shelter, string state, int minutes)
+        /// <summary>A walker on the server: saved (unless id names one), updated with a shelter and a walk state, with one
+        /// walk of the minutes.</summary>
+        async Task Walker(string name, string shelterId, string shelter, string state, int minutes, string id = null)
         {
-            var user = new apiUsers { email = name + "@example.com", username = name + "@example.com", FirstName = name };
-            user.objectId = (await WfadClient.SaveUser(user, key)).Split('|')[0];
+            var user = new apiUsers { email = name.ToLower() + "@example.com", username = name.ToLower() + "@example.com", FirstName = name };
+            user.objectId = id ?? (await WfadClient.SaveUser(user, key)).Split('|')[0];
             user.ShelterObjectId = shelterId;
             user.ShelterName = shelter;
             user.ShelterState = "Pennsylvania";
             user.WorkoutState = state;
             await WfadClient.UpdateUser(user, key);
             await WfadClient.SaveWorkout(new apiWorkoutHistory { objectId = "w" + name, User = user.objectId, WorkoutState = Utils.SAVED_WORKOUTSTATE, TotalWorkoutMinutes = minutes.ToString(), CreatedAt = DateTime.Now }, key);
-            return user.objectId;
         }
 
         /// <summary>Ann (150 minutes), Bob (320, walking now) and Cat (40) of one shelter and Dan (500) of another on the
-        /// server; Ann is the app's user, stored with a dog through the app's own services; the app started anew.</summary>
-        string StartWithWalkers()
+        /// server; Ann is the app's user, signed up with her dog; the app started anew.</summary>
+        void StartWithWalkers() => StartSignedUp(onServer: async () =>
         {
-            phone.Start(url);
-            var id = Task.Run(async () =>
-            {
-                var key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
-                var ann = await Walker(key, "Ann", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 150);
-                await Walker(key, "Bob", "shPhl00001", "Schuylkill Paws Rescue", Utils.STARTED_WORKOUTSTATE, 320);
-                await Walker(key, "Cat", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 40);
-                await Walker(key, "Dan", "shPit00002", "Three Rivers Animal Haven", Utils.SAVED_WORKOUTSTATE, 500);
-                return ann;
-            }).Result;
-            var saved = DependencyService.Get<IUserService>().SaveUser(new People
-            {
-                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
-                ConfirmedEmail = "Ann@example.com", UserId = "Ann@example.com", Username = "Ann@example.com",
-                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
-            }, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "Ann@example.com" });
-            phone.Start(url, keepData: true);
-            return id;
-        }
+            await Walker("Ann", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 150, userId);
+            await Walker("Bob", "shPhl00001", "Schuylkill Paws Rescue", Utils.STARTED_WORKOUTSTATE, 320);
+            await Walker("Cat", "shPhl00001", "Schuylkill Paws Rescue", Utils.SAVED_WORKOUTSTATE, 40);
+            await Walker("Dan", "shPit00002", "Three Rivers Animal Haven", Utils.SAVED_WORKOUTSTATE, 500);
+        });
 
         [Fact]
         public void TheShelterRankListsItsWalkersByPointsWithTheWalkingOneActive()
@@ -73,9 +45,10 @@ namespace zalletro.Tests
             StartWithWalkers();
 
             phone.Tap("Community");
-            Assert.True(phone.WaitFor("1 Active Walker"), phone.Screen());
+            // The count and the rows come from two calls to the server.
+            var shelterRanks = "  Schuylkill Paws Rescue\n  - 1 | Bob | Level 4\n  - 2 | Ann | Level 2\n  - 3 | Cat | Level 1\n";
+            Assert.True(phone.WaitFor(() => phone.Screen().Contains("1 Active Walker") && phone.Screen().Contains(shelterRanks)), phone.Screen());
             var screen = phone.Screen();
-            Assert.Contains("  Schuylkill Paws Rescue\n  - 1 | Bob | Level 4\n  - 2 | Ann | Level 2\n  - 3 | Cat | Level 1\n", screen);
             Assert.DoesNotContain("Dan", screen);
             var ranks = ((CommunityViewModel)HideableTabbedPage.Instance.CurrentPage.BindingContext).RankData.Cast<CommunityRankViewModel>();
             Assert.Equal(new[] { true, false, false }, ranks.Select(r => r.ActiveWalker));
@@ -117,10 +90,10 @@ namespace zalletro.Tests
         [Fact]
         public void TheChallengesPageShowsTheUsersChallengesAddress()
         {
-            var id = StartWithWalkers();
+            StartWithWalkers();
 
             phone.Tap("Challenges");
-            var address = "http://group.example/default.aspx?User=" + id;
+            var address = "http://group.example/default.aspx?User=" + userId;
             Assert.True(phone.WaitFor("web " + address), phone.Screen());
             // The web view loads it (Android's web view renderer reports the navigation first): the page keeps it.
             var web = (WebView)((Grid)((ContentView)((ContentPage)HideableTabbedPage.Instance.CurrentPage).Content).Content).Children.OfType<StackLayout>().Single().Children[0];

@@ -1,49 +1,19 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using SkiaSharp;
 using Xamarin.Forms;
 using Xunit;
-using zalletro.Models;
 using zalletro.Services;
 
 namespace zalletro.Tests
 {
     /// <summary>Job 11: dogs added from the menu's ADD DOG (breed from the server's list, picture from the library),
     /// edited and removed from its EDIT DOG, stored locally and on the server.</summary>
-    public class DogTests : IAsyncLifetime
+    public class DogTests : AppTest
     {
-        WebApplication server;
-        string url;
-        string key;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
-        /// <summary>A signed-up user with the dog Rex, as sign-up leaves them, and the app started anew on that data.</summary>
-        void StartSignedUp()
-        {
-            phone.Start(url);
-            var id = Task.Run(async () =>
-            {
-                key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
-                return await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", ShelterObjectId = "shPhl00001" }, key);
-            }).Result.Split('|')[0];
-            var saved = DependencyService.Get<IUserService>().SaveUser(new People
-            {
-                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
-                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com",
-                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
-            }, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com" });
-            phone.Start(url, keepData: true);
-        }
+        const string Dashboard = "page MasterPage > MainTabPage > DashboardPage \"Dashboard\"";
 
         apiDogs OnServer(string name) =>
             Task.Run(() => WfadClient.GetDogsByOwnerEmail("ann@example.com", key)).Result.FirstOrDefault(d => d.Name == name);
@@ -85,14 +55,16 @@ namespace zalletro.Tests
             phone.Tap("Age");
             phone.Tap("3 Years");
             phone.Tap("PURE BREED: NO");
+            BreedsStored();
             phone.Tap("Primary Breed");
             phone.Tap("Beagle");
             phone.Tap("CHANGE PHOTO");
             phone.Tap("From Gallery");
             phone.Tap("SAVE");
 
-            Assert.Contains("DashboardPage", phone.Top);
-            Assert.Contains("| Bella", phone.Screen());
+            // The dog is sent to the server before the page closes.
+            WaitForTop(Dashboard);
+            Assert.True(phone.WaitFor(() => phone.Screen().Contains("| Bella")), phone.Screen());
             var stored = DependencyService.Get<IDogService>().GetDogs().Single(d => d.Name == "Bella");
             Assert.Equal(("Beagle", "Female"), (stored.PrimaryBreed, stored.Gender));
             Assert.Equal(400, SKBitmap.DecodeBounds(FileStore.ReadAllBytes(stored.PicPath)).Width);
@@ -103,14 +75,16 @@ namespace zalletro.Tests
             Assert.Equal("page MasterPage > EditDogPage \"EDIT DOG\"", phone.Top);
             phone.Type("Dog's Name", "Bella Rose");
             phone.Tap("SAVE");
+            WaitForTop(Dashboard);
             Assert.Equal(bella.objectId, OnServer("Bella Rose")?.objectId);
 
             EditDog("Bella Rose");
             phone.Tap("REMOVE DOG");
             phone.Tap("YES");
+            WaitForTop(Dashboard);
             Assert.Null(OnServer("Bella Rose"));
             Assert.NotNull(OnServer("Rex"));
-            Assert.DoesNotContain("Bella", phone.Screen());
+            Assert.True(phone.WaitFor(() => !phone.Screen().Contains("Bella")), phone.Screen());
             Assert.Empty(phone.Crashes);
         }
 

@@ -3,12 +3,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -23,55 +20,32 @@ namespace zalletro.Tests
 {
     /// <summary>Job 6: the history tab of a signed-up user, started as StartTests starts it, against a fresh WfadServer:
     /// the server's walk restored beside the phone's, totals by time frame, a walk's route on its map, a walk shared.</summary>
-    public class HistoryTests : IAsyncLifetime
+    public class HistoryTests : AppTest
     {
-        WebApplication server;
-        string url;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
         [Fact]
         public void TheHistoryRestoresTheServersWalkFiltersOpensItsRouteAndShares()
         {
-            phone.Start(url);
             // A walk of 20 days ago that only the server holds, its route packed as the app packs it (JSON, gzip, base64).
             var route = new MemoryStream();
             using (var zip = new GZipStream(route, CompressionMode.Compress))
                 zip.Write(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new[] { new WorkoutMaps { Lat = 40, Long = -75, UUID = "p1" }, new WorkoutMaps { Lat = 40.01, Long = -75, UUID = "p2" } })));
-            var id = Task.Run(async () =>
-            {
-                var key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
-                var userId = (await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", ShelterObjectId = "shPhl00001" }, key)).Split('|')[0];
-                await WfadClient.SaveWorkout(new apiWorkoutHistory
-                {
-                    objectId = "w1", User = userId, WorkoutTypeId = "2", WorkoutState = Utils.SAVED_WORKOUTSTATE, TimeStamp = DateTime.Now.AddDays(-20).ToString(),
-                    TotalWorkoutMinutes = "30", TrueWorkoutTotalDistance = "1.5", AverageSpeed = "3", DogNamesAndIds = "Rex|, x,", ShelterName = "Schuylkill Paws Rescue",
-                    AllLatLongs = Convert.ToBase64String(route.ToArray()),
-                }, key);
-                return userId;
-            }).Result;
-            var saved = DependencyService.Get<IUserService>().SaveUser(new People
-            {
-                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
-                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com",
-                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
-            }, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            var dogs = DependencyService.Get<IDogService>();
-            dogs.AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com", EnableForAllActivitiesByDefault = true });
-            // A walk of now on the phone, stored as a walk stores it: its points, then its end, saved.
-            var workouts = DependencyService.Get<IWorkoutService>();
-            var walk = workouts.NewWorkout(2, dogs.GetDogs().ToArray(), "s1");
+            WorkoutHistory walk = null;
             var lastPoint = 0;
-            for (var i = 0; i < 3; i++)
-                lastPoint = workouts.RecordStep(new WorkoutMaps { WorkoutHistoryId = walk.WorkoutHistoryId, Lat = 39.95 + i * 0.001, Long = -75.16, TimeStamp = DateTime.Now, UUID = Guid.NewGuid().ToString() });
-            workouts.RecordWorkoutHistory(walk.WorkoutHistoryId, TimeSpan.FromMinutes(10), 0.25, null, 0, 1.5, null, null, Utils.SAVED_WORKOUTSTATE, true);
-
             // The start uploads the phone's walk, then restores the one the phone lacks.
-            phone.Start(url, keepData: true);
+            StartSignedUp(onServer: () => WfadClient.SaveWorkout(new apiWorkoutHistory
+            {
+                objectId = "w1", User = userId, WorkoutTypeId = "2", WorkoutState = Utils.SAVED_WORKOUTSTATE, TimeStamp = DateTime.Now.AddDays(-20).ToString(),
+                TotalWorkoutMinutes = "30", TrueWorkoutTotalDistance = "1.5", AverageSpeed = "3", DogNamesAndIds = "Rex|, x,", ShelterName = "Schuylkill Paws Rescue",
+                AllLatLongs = Convert.ToBase64String(route.ToArray()),
+            }, key), onPhone: () =>
+            {
+                // A walk of now on the phone, stored as a walk stores it: its points, then its end, saved.
+                var workouts = DependencyService.Get<IWorkoutService>();
+                walk = workouts.NewWorkout(2, DependencyService.Get<IDogService>().GetDogs().ToArray(), "s1");
+                for (var i = 0; i < 3; i++)
+                    lastPoint = workouts.RecordStep(new WorkoutMaps { WorkoutHistoryId = walk.WorkoutHistoryId, Lat = 39.95 + i * 0.001, Long = -75.16, TimeStamp = DateTime.Now, UUID = Guid.NewGuid().ToString() });
+                workouts.RecordWorkoutHistory(walk.WorkoutHistoryId, TimeSpan.FromMinutes(10), 0.25, null, 0, 1.5, null, null, Utils.SAVED_WORKOUTSTATE, true);
+            });
             Assert.True(phone.WaitFor(() => DependencyService.Get<IWorkoutService>().GetWorkoutCount() == 2));
             phone.Tap("History");
             phone.Tap("Last 7 Days");

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using AndroidHost;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Messages;
@@ -12,23 +10,12 @@ namespace zalletro.Tests
 {
     /// <summary>Jobs 3 and 12: AndroidLocationService's one fix, coarse watcher and GPS state, through the SmartLocation
     /// binding (001) and the JNI stand-in, with fixes from the phone's GPS.</summary>
-    public class LocationTests : IAsyncLifetime
+    public class LocationTests : AppTest
     {
-        WebApplication server;
-        string url;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
         ILocationService StartWithLocationPermission()
         {
             phone.Start(url);
-            var asked = DependencyService.Get<IPermission>().AskForLocationPermission();
-            phone.Pump();
-            phone.Tap("Ok");
-            Assert.True(phone.WaitFor(() => asked.IsCompleted) && asked.Result);
+            AllowLocation();
             return DependencyService.Get<ILocationService>();
         }
 

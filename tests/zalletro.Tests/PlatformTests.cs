@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Android.App;
-using AndroidHost;
 using Firebase.Iid;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Droid;
@@ -15,16 +13,8 @@ namespace zalletro.Tests
     /// <summary>Jobs 15 and 16: a Firebase message shown as a notification, a refreshed Firebase token saved for the
     /// user on the server, and a permission asked through the activity; the app started through the host's Phone
     /// against a fresh WfadServer.</summary>
-    public class PlatformTests : IAsyncLifetime
+    public class PlatformTests : AppTest
     {
-        WebApplication server;
-        string url;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
         T Done<T>(Task<T> task)
         {
             Assert.True(phone.WaitFor(() => task.IsCompleted));
@@ -36,10 +26,7 @@ namespace zalletro.Tests
         {
             phone.Start(url);
             var objectId = Done(DependencyService.Get<IDataBaseService>().CreateNewUser("ann@example.com", "ann@example.com", "ann@example.com", "Ann", "Lee", DateTime.Now)).Split('|')[0];
-            var user = new People { ActiveInd = "Y", objectId = objectId, FirstName = "Ann", LastName = "Lee", ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com", emailConfirmed = "YES" };
-            var saved = DependencyService.Get<IUserService>().SaveUser(user, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            phone.Start(url, keepData: true);
+            RestartWith(new People { ActiveInd = "Y", objectId = objectId, FirstName = "Ann", LastName = "Lee", ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com", emailConfirmed = "YES" });
             Assert.True(phone.WaitFor("Start Walk For A Dog!"));
         }
 

@@ -1,9 +1,6 @@
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Models;
@@ -13,21 +10,10 @@ namespace zalletro.Tests
 {
     /// <summary>Jobs 10 and 12: MyProfilePage and AnimalCharityPage, opened from the master menu of a signed-up user
     /// with a dog; the app started through the host's Phone against a fresh WfadServer.</summary>
-    public class ProfileTests : IAsyncLifetime
+    public class ProfileTests : AppTest
     {
-        WebApplication server;
-        string url;
-        string id;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
-        static Task<string> Key() => WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
-
         /// <summary>The user on the server, read without touching the client's cached current user.</summary>
-        apiUsers Remote() => Task.Run(async () => await WfadClient.GetUser(id, await Key())).Result;
+        apiUsers Remote() => Task.Run(async () => await WfadClient.GetUser(userId, await Key())).Result;
 
         static People Local()
         {
@@ -39,21 +25,7 @@ namespace zalletro.Tests
         /// started anew on that data, and the menu item opened.</summary>
         void SignedUpUserOpens(string menuItem, string shelterState = "Pennsylvania")
         {
-            phone.Start(url);
-            var asked = DependencyService.Get<IPermission>().AskForLocationPermission();
-            phone.Pump();
-            phone.Tap("Ok");
-            Assert.True(phone.WaitFor(() => asked.IsCompleted) && asked.Result);
-            id = Task.Run(async () => await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", LastName = "Lee", ShelterObjectId = "shPhl00001" }, await Key())).Result.Split('|')[0];
-            var saved = DependencyService.Get<IUserService>().SaveUser(new People
-            {
-                objectId = id, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
-                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com", PushSelectionDone = true,
-                Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001", ShelterState = shelterState,
-            }, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com" });
-            phone.Start(url, keepData: true);
+            StartSignedUp(allowLocation: true, shelterState: shelterState);
             phone.Tap("menu");
             phone.Tap(menuItem);
         }
@@ -71,7 +43,8 @@ namespace zalletro.Tests
             Assert.Contains("[UPDATE USER PROFILE]", phone.Screen());
             phone.Tap("UPDATE USER PROFILE");
 
-            Assert.Contains("[BACK]", phone.Screen());
+            // Saved on the server, the button goes back to BACK.
+            WaitForText("[BACK]");
             var remote = Remote();
             Assert.Equal(("Anna", "Lee", "3 Miles", "ann@example.com"), (remote.FirstName, remote.LastName, remote.WeeklyWalkingGoal, remote.email));
             Assert.Equal(("Anna", "3 Miles", "YES"), (Local().FirstName, Local().GoalMiles, Local().emailConfirmed));
@@ -85,7 +58,7 @@ namespace zalletro.Tests
 
             phone.Type("EMAIL", "ann.lee@example.com");
             phone.Tap("UPDATE USER PROFILE");
-            Assert.Contains("Please see the email sent to ann.lee@example.com", phone.Screen());
+            WaitForText("Please see the email sent to ann.lee@example.com");
             phone.Tap("OK");
 
             Assert.Equal("page LoginPage", phone.Top);
@@ -93,13 +66,9 @@ namespace zalletro.Tests
             Assert.Equal(("ann.lee@example.com", "", "NO"), (Local().NonConfirmedEmail, Local().ConfirmedEmail, Local().emailConfirmed));
 
             phone.Tap("Re-Send Validation Email");
-            phone.Tap("OK");
-            string link;
-            lock (WfadServer.Program.ConfirmationLinks)
-                link = WfadServer.Program.ConfirmationLinks.Last(l => l.StartsWith(url));
-            Assert.EndsWith(id, link);
-            using (var http = new HttpClient())
-                Assert.True(http.GetAsync(link).Result.IsSuccessStatusCode);
+            TapWhenShown("[OK]");
+            Assert.EndsWith(userId, Links().Last());
+            Confirm();
             Assert.True(phone.WaitFor(() => phone.Top?.StartsWith("page MasterPage") == true, 15));
             Assert.Equal(("ann.lee@example.com", "YES"), (Local().ConfirmedEmail, Local().emailConfirmed));
             Assert.Empty(phone.Crashes);
@@ -114,10 +83,10 @@ namespace zalletro.Tests
             phone.Type("EMAIL", "ann@example");
             phone.Tap("UPDATE USER PROFILE");
 
-            Assert.Equal("alert Error", phone.Top);
+            WaitForTop("alert Error");
             Assert.Contains("ann@example is an invalid email address.", phone.Screen());
             phone.Tap("OK");
-            Assert.Equal("page MasterPage > MyProfilePage", phone.Top);
+            WaitForTop("page MasterPage > MyProfilePage");
             Assert.Equal(("Ann", "ann@example.com"), (Remote().FirstName, Remote().email));
             Assert.Equal(("Ann", "ann@example.com", "YES"), (Local().FirstName, Local().ConfirmedEmail, Local().emailConfirmed));
         }
@@ -134,6 +103,8 @@ namespace zalletro.Tests
             Assert.True(phone.WaitFor(() => { phone.Gps(40.2170, -74.7430); return phone.Screen().Contains("Delaware Valley Dog Shelter"); }, 25));
 
             Assert.Contains("Trenton", phone.Screen());
+            // The page shows the shelter, then saves it for the user, on the phone and on the server.
+            Assert.True(phone.WaitFor(() => Local().ShelterObjectId == "shTrn00003" && Remote().ShelterObjectId == "shTrn00003"));
             Assert.Equal(("Delaware Valley Dog Shelter", "shTrn00003", "New Jersey"), (Local().Shelter, Local().ShelterObjectId, Local().ShelterState));
             var remote = Remote();
             Assert.Equal(("Delaware Valley Dog Shelter", "shTrn00003", "SH-NJ-001"), (remote.ShelterName, remote.ShelterObjectId, remote.ShelterUniqueId));

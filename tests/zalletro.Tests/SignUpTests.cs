@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Services;
@@ -14,45 +11,28 @@ namespace zalletro.Tests
 {
     /// <summary>Job 3: sign-up after the e-mail is confirmed, steps 1, 2, 4, 5, 6 and 7 -> MasterPage; the app started
     /// through the host's Phone against a fresh WfadServer.</summary>
-    public class SignUpTests : IAsyncLifetime
+    public class SignUpTests : AppTest
     {
-        WebApplication server;
-        string url;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
-        void Shows(string top) => Assert.True(phone.WaitFor(() => phone.Top == top, 15), phone.Top);
-
         /// <summary>Enrols on LoginPage and opens the confirmation link, as LoginTests does; then steps 1 (a goal of 5
         /// miles), 2 (notifications on), 4 (location allowed) and step 5's photo from the gallery, which opens step 6.</summary>
         void UpToStep6()
         {
             phone.Start(url);
-            phone.Type("EMAIL", "ann@example.com");
-            phone.Type("John", "Ann");
-            phone.Type("Doe", "Lee");
-            phone.Tap("Enroll");
+            Enroll("ann@example.com");
             Assert.True(phone.WaitFor("Please see the email sent to ann@example.com"));
             phone.Tap("OK");
-            string link;
-            lock (WfadServer.Program.ConfirmationLinks)
-                link = WfadServer.Program.ConfirmationLinks.Last(l => l.StartsWith(url));
-            using (var http = new HttpClient())
-                Assert.True(http.GetAsync(link).Result.IsSuccessStatusCode);
-            Shows("page SignUpStep1Page");
+            Confirm();
+            WaitForTop("page SignUpStep1Page");
 
             phone.Tap("SELECT");
             phone.Tap("5 Miles");
             phone.Tap("SAVE");
-            Shows("page SignUpStep2Page");
+            WaitForTop("page SignUpStep2Page");
             phone.Tap("NOTIFICATIONS ON");
-            Shows("page SignUpStep4Page");
+            WaitForTop("page SignUpStep4Page");
             phone.Tap("ALLOW ACCESS");
-            phone.Tap("Ok");
-            Shows("page SignUpStep5Page");
+            TapWhenShown("[Ok]");
+            WaitForTop("page SignUpStep5Page");
             // Step 4 also re-checks the permission on each tick (one a second): it must not open step 5 a second time.
             phone.Wait(2);
             Assert.Equal(4, Application.Current.MainPage.Navigation.NavigationStack.Count);
@@ -61,7 +41,7 @@ namespace zalletro.Tests
             phone.Tap("From Gallery");
             Assert.True(phone.WaitFor("[CREATE DOG PROFILE]"));
             phone.Tap("CREATE DOG PROFILE");
-            Shows("page SignUpStep6Page");
+            WaitForTop("page SignUpStep6Page");
         }
 
         [Fact]
@@ -74,19 +54,20 @@ namespace zalletro.Tests
             phone.Tap("Age");
             phone.Tap("3 Years");
             phone.Tap("PURE BREED: NO");
+            BreedsStored();
             phone.Tap("Primary Breed");
             phone.Tap("Beagle");
             phone.Tap("SAVE");
-            Shows("page SignUpStep7Page");
+            WaitForTop("page SignUpStep7Page");
             // The shelter nearest to the GPS fix (Pittsburgh).
             Assert.True(phone.WaitFor(() => { phone.Gps(40.44, -80.0); return phone.Screen().Contains("Three Rivers Animal Haven"); }, 15));
             phone.Tap("FINISH");
 
-            Shows("page MasterPage > MainTabPage > DashboardPage \"Dashboard\"");
+            WaitForTop("page MasterPage > MainTabPage > DashboardPage \"Dashboard\"");
             var dog = DependencyService.Get<IDogService>().GetDogs().Single();
             var (user, dogs) = Task.Run(async () =>
             {
-                var key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
+                var key = await Key();
                 return (await WfadClient.LogInUser("ann@example.com", key), await WfadClient.GetDogsByOwnerEmail("ann@example.com", key));
             }).Result;
             Assert.Equal(("5 Miles", "shPit00002", "Three Rivers Animal Haven", "Pennsylvania"), (user.WeeklyWalkingGoal, user.ShelterObjectId, user.ShelterName, user.ShelterState));

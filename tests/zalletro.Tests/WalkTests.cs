@@ -4,9 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using AndroidHost;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Controls;
@@ -20,39 +18,8 @@ namespace zalletro.Tests
     /// <summary>Job 5: a walk started from the dashboard and tracked by GPS on ActiveWalkPage (the navigation watcher's
     /// GPS-only provider, the Kalman filter, the long-running service and its notification, the timer's ticks), stored
     /// and uploaded; started as StartTests starts it, against a fresh WfadServer.</summary>
-    public class WalkTests : IAsyncLifetime
+    public class WalkTests : AppTest
     {
-        WebApplication server;
-        string url;
-        string key;
-        string userId;
-        readonly Phone phone = new Phone();
-
-        public async Task InitializeAsync() => (server, url) = await WfadServer.Program.Start();
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
-
-        /// <summary>The user signed up on the server, then the same user and a dog stored through the app's own services,
-        /// as sign-up leaves them, and the app started anew on that data.</summary>
-        void StartSignedUp()
-        {
-            phone.Start(url);
-            userId = Task.Run(async () =>
-            {
-                key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
-                return (await WfadClient.SaveUser(new apiUsers { email = "ann@example.com", username = "ann@example.com", FirstName = "Ann", ShelterObjectId = "shPhl00001" }, key)).Split('|')[0];
-            }).Result;
-            var saved = DependencyService.Get<IUserService>().SaveUser(new People
-            {
-                objectId = userId, ActiveInd = "Y", FirstName = "Ann", LastName = "Lee", emailConfirmed = "YES",
-                ConfirmedEmail = "ann@example.com", UserId = "ann@example.com", Username = "ann@example.com",
-                PushSelectionDone = true, Shelter = "Schuylkill Paws Rescue", ShelterObjectId = "shPhl00001",
-            }, false);
-            Assert.True(phone.WaitFor(() => saved.IsCompleted));
-            DependencyService.Get<IDogService>().AddDog(new SyncedDogs { Name = "Rex", OwnerEmail = "ann@example.com", EnableForAllActivitiesByDefault = true });
-            phone.Start(url, keepData: true);
-        }
-
         bool ServerSays(string workoutState, int activeWalkers) => phone.WaitFor(() => Task.Run(async () =>
             (await WfadClient.GetUser(userId, key)).WorkoutState == workoutState && await WfadClient.GetActiveWalkers(key) == activeWalkers).Result);
 
@@ -75,7 +42,7 @@ namespace zalletro.Tests
         {
             StartSignedUp();
             phone.Tap("START WALKING NOW!");
-            phone.Tap("Ok");
+            TapWhenShown("[Ok]");
             Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
             Assert.Equal("page MasterPage > MainTabPage > ActiveWalkPage \"Walk\"", phone.Top);
             Assert.Contains("notification MelveTia: MelveTia is tracking your walk.", phone.Screen());
@@ -114,7 +81,8 @@ namespace zalletro.Tests
             Assert.True(ServerSays(Utils.STOPPED_WORKOUTSTATE, 1));
             phone.Tap("Yes, I'm finished");
             Assert.True(ServerSays(Utils.SAVED_WORKOUTSTATE, 0));
-            Assert.Equal("page MasterPage > MainTabPage > HistoryAndMapPage \"History\" > HistoryPage", phone.Top);
+            // The history tab opens a moment after the walk is saved.
+            Assert.True(phone.WaitFor(() => phone.Top == "page MasterPage > MainTabPage > HistoryAndMapPage \"History\" > HistoryPage"), phone.Top);
             Assert.DoesNotContain("notification", phone.Screen());
 
             var sum = Enumerable.Range(1, Line.Length - 1).Sum(i => GreatCircleMeters(Line[i - 1].Lat, Line[i - 1].Lon, Line[i].Lat, Line[i].Lon)) / 1609.344;
@@ -137,10 +105,7 @@ namespace zalletro.Tests
         public void AFarOffFixIsFilteredAndFourInARowRestartTheFilter()
         {
             phone.Start(url);
-            var asked = DependencyService.Get<IPermission>().AskForLocationPermission();
-            phone.Pump();
-            phone.Tap("Ok");
-            Assert.True(phone.WaitFor(() => asked.IsCompleted) && asked.Result);
+            AllowLocation();
             var published = new List<Coordinates>();
             DependencyService.Get<IMessenger>().Subscribe<LocationMessage>(this, m => published.Add(m.Location.Coordinates));
             DependencyService.Get<ILocationService>().StartLocationWatcher();

@@ -5,26 +5,20 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using MelveTia;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
 using Xunit;
 
 namespace zalletro.Tests
 {
     /// <summary>MelveTia.WfadClient against a fresh WfadServer on a free loopback port (one per test).</summary>
-    public class WfadServerTests : IAsyncLifetime
+    public class WfadServerTests : AppTest
     {
-        WebApplication server;
-        string key;
-
-        public async Task InitializeAsync()
+        public override async Task InitializeAsync()
         {
-            (server, Constants.WfadRestUrlBase) = await WfadServer.Program.Start();
-            Constants.WfadRestUrlAltBase = Constants.WfadRestUrlBase;
-            key = await WfadClient.Initialize("YOUR_APPLICATION_ID", "YOUR_CLIENT_KEY");
+            await base.InitializeAsync();
+            Constants.WfadRestUrlBase = Constants.WfadRestUrlAltBase = url;
+            key = await Key();
         }
-
-        public async Task DisposeAsync() => await server.DisposeAsync();
 
         async Task<string> Enrol(string email, string shelterObjectId = null) =>
             (await WfadClient.SaveUser(new apiUsers { email = email, username = email, FirstName = email.Split('@')[0], ShelterObjectId = shelterObjectId }, key)).Split('|')[0];
