@@ -58,7 +58,7 @@ namespace zalletro.Tests
             // The older walk opens on the map pages: its route, as the server kept it, on the route map.
             phone.Tap("Distance: 1.50 Miles");
             Assert.True(phone.WaitFor("HistoryMapPage"), phone.Screen());
-            phone.Tap("00:30:00");
+            TapWhenShown("00:30:00");
             var map = ((RouteMapPage)((NavigationPage)((FlyoutPage)phone.App.MainPage).Detail).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("SnapShotMap");
             Assert.True(phone.WaitFor(() => phone.Top == "page MasterPage > RouteMapPage" && map.Polylines.Count == 1), phone.Screen());
             Assert.Equal(new[] { 40, 40.01 }, map.Pins.Select(p => p.Position.Latitude));
@@ -88,10 +88,9 @@ namespace zalletro.Tests
             phone.Tap("BACK");
             phone.Tap("All Time");
             phone.Tap("Last 7 Days");
-            Assert.True(phone.WaitFor("Distance: 0.25 Miles"), phone.Screen());
-            screen = phone.Screen();
-            Assert.DoesNotContain("Distance: 1.50 Miles", screen);
-            Assert.Contains("Distance: 0.25\n  Time: 00:10:00", screen);
+            // The list is emptied and filled again off the main thread.
+            Assert.True(phone.WaitFor(() => phone.Screen().Contains("Distance: 0.25 Miles") && !phone.Screen().Contains("Distance: 1.50 Miles")), phone.Screen());
+            Assert.Contains("Distance: 0.25\n  Time: 00:10:00", phone.Screen());
             Assert.Empty(phone.Crashes);
         }
     }

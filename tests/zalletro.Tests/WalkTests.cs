@@ -45,7 +45,7 @@ namespace zalletro.Tests
             TapWhenShown("[Ok]");
             Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
             Assert.Equal("page MasterPage > MainTabPage > ActiveWalkPage \"Walk\"", phone.Top);
-            Assert.Contains("notification MelveTia: MelveTia is tracking your walk.", phone.Screen());
+            WaitForText("notification MelveTia: MelveTia is tracking your walk.");
             Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
 
             var miles = new List<double>();
@@ -79,7 +79,7 @@ namespace zalletro.Tests
 
             phone.Tap("FINISH");
             Assert.True(ServerSays(Utils.STOPPED_WORKOUTSTATE, 1));
-            phone.Tap("Yes, I'm finished");
+            TapWhenShown("[Yes, I'm finished]");
             Assert.True(ServerSays(Utils.SAVED_WORKOUTSTATE, 0));
             // The history tab opens a moment after the walk is saved.
             Assert.True(phone.WaitFor(() => phone.Top == "page MasterPage > MainTabPage > HistoryAndMapPage \"History\" > HistoryPage"), phone.Top);
