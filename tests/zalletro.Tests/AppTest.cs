@@ -42,13 +42,21 @@ namespace zalletro.Tests
         /// <summary>Waits until the screen shows the text (in the case given).</summary>
         protected void WaitForText(string text) => Assert.True(phone.WaitFor(() => phone.Screen().Contains(text)), phone.Screen());
 
-        /// <summary>Waits until the breeds the app downloads when a dog's page opens are stored. The breed list opened
-        /// before that hangs the app: BreedService.GetBreedList waits for them holding the lock that the download needs
-        /// to store them.</summary>
-        protected void BreedsStored()
+        /// <summary>On a dog's page: the name, the gender, 3 years and the breed Beagle entered. The breed list is opened
+        /// once the breeds the app downloads when the page opens are stored: opened before, it hangs the app
+        /// (BreedService.GetBreedList waits for them holding the lock the download needs to store them).</summary>
+        protected void EnterDog(string name, string gender)
         {
+            phone.Type("Dog's Name", name);
+            phone.Tap("Gender");
+            phone.Tap(gender);
+            phone.Tap("Age");
+            phone.Tap("3 Years");
+            phone.Tap("PURE BREED: NO");
             var database = DependencyService.Get<IWFADSQLiteConnectionService>();
             Assert.True(phone.WaitFor(() => { lock (database.GetLock()) using (var connection = database.Create()) return connection.Table<Breeds>().Any(); }));
+            phone.Tap("Primary Breed");
+            phone.Tap("Beagle");
         }
 
         /// <summary>The app asks for the location permission through its own service; the user allows it.</summary>

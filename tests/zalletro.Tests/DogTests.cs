@@ -49,15 +49,7 @@ namespace zalletro.Tests
             phone.Tap("menu");
             phone.Tap("ADD DOG");
             Assert.Equal("page MasterPage > AddDogPage \"ADD DOG\"", phone.Top);
-            phone.Type("Dog's Name", "Bella");
-            phone.Tap("Gender");
-            phone.Tap("Female");
-            phone.Tap("Age");
-            phone.Tap("3 Years");
-            phone.Tap("PURE BREED: NO");
-            BreedsStored();
-            phone.Tap("Primary Breed");
-            phone.Tap("Beagle");
+            EnterDog("Bella", "Female");
             phone.Tap("CHANGE PHOTO");
             phone.Tap("From Gallery");
             phone.Tap("SAVE");

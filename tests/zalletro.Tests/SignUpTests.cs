@@ -48,15 +48,7 @@ namespace zalletro.Tests
         public void AConfirmedUserSignsUpWithADogAndTheNearestShelterAndGetsTheMasterPage()
         {
             UpToStep6();
-            phone.Type("Dog's Name", "Rex");
-            phone.Tap("Gender");
-            phone.Tap("Male");
-            phone.Tap("Age");
-            phone.Tap("3 Years");
-            phone.Tap("PURE BREED: NO");
-            BreedsStored();
-            phone.Tap("Primary Breed");
-            phone.Tap("Beagle");
+            EnterDog("Rex", "Male");
             phone.Tap("SAVE");
             WaitForTop("page SignUpStep7Page");
             // The shelter nearest to the GPS fix (Pittsburgh).
