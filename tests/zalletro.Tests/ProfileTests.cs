@@ -75,20 +75,42 @@ namespace zalletro.Tests
         }
 
         [Fact]
-        public void AnEmailTheServerRefusesIsReportedAndNothingIsSaved()
+        public void RefusedEmailsAreReportedAndALaterSaveWritesOnlyTheUsersOwnAccount()
         {
-            SignedUpUserOpens("MY PROFILE");
+            string bobId = null;
+            apiUsers Bob() => Task.Run(async () => await WfadClient.GetUser(bobId, await Key())).Result;
+            StartSignedUp(allowLocation: true, shelterState: "Pennsylvania", onServer: async () =>
+                bobId = (await WfadClient.SaveUser(new apiUsers { email = "bob@example.com", username = "bob@example.com", FirstName = "Bob", LastName = "Ray" }, key)).Split('|')[0]);
+            phone.Tap("menu");
+            phone.Tap("MY PROFILE");
 
+            // An address the server calls invalid.
             phone.Type("John", "Anna");
             phone.Type("EMAIL", "ann@example");
             phone.Tap("UPDATE USER PROFILE");
-
             WaitForTop("alert Error");
             Assert.Contains("ann@example is an invalid email address.", phone.Screen());
             phone.Tap("OK");
             WaitForTop("page MasterPage > MyProfilePage");
             Assert.Equal(("Ann", "ann@example.com"), (Remote().FirstName, Remote().email));
             Assert.Equal(("Ann", "ann@example.com", "YES"), (Local().FirstName, Local().ConfirmedEmail, Local().emailConfirmed));
+
+            // Another user's address.
+            phone.Type("EMAIL", "bob@example.com");
+            phone.Tap("UPDATE USER PROFILE");
+            WaitForText("The email address bob@example.com is already in use.");
+            phone.Tap("OK");
+
+            // A name saved afterwards goes to the user's own account only.
+            phone.Tap("menu");
+            phone.Tap("ANIMAL CHARITY");
+            phone.Tap("menu");
+            phone.Tap("MY PROFILE");
+            phone.Type("John", "Zed");
+            phone.Tap("UPDATE USER PROFILE");
+            Assert.True(phone.WaitFor(() => Remote().FirstName == "Zed"), Remote().FirstName);
+            Assert.Equal(("Bob", "bob@example.com", bobId), (Bob().FirstName, Bob().email, Bob().objectId));
+            Assert.Empty(phone.Crashes);
         }
 
         [Fact]

@@ -545,6 +545,8 @@ namespace zalletro.Services
                     return true;
                 }
             }
+            // The check keeps the account it finds as WfadClient's current user: the user's own is logged in again.
+            else await _databaseService.LogInUser(people.objectId);
             return false;
         }
 
