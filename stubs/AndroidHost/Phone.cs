@@ -3,8 +3,9 @@
 // forgotten), its main looper, MainApplication created and its OnCreate, then the launcher activity MainActivity
 // created and its OnCreate. Then it is the screen: it runs the main thread's queue (Pump) and does the part of the
 // platform's renderers that the app sees (pages appear and disappear, list rows appear, a focused picker opens its
-// list); Screen() is what the screen shows, as text, the notifications shown, then the top layer first (an open picker
-// or dialog, popups, the modal or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Push
+// list, an element's effects attach to a plain native view); Screen() is what the screen shows, as text: the
+// notifications shown, the activities started and addresses opened since Start, then the top layer first (an open
+// picker or dialog, popups, the modal or main page); Tap, Type and Back act on the top layer, Gps hands the GPS a fix, Push
 // a message from Firebase, Home and Open send the app to the background and back, Wait lets time pass. The thread
 // that calls Start is the app's main thread: the rest is called on it too.
 using System;
@@ -26,6 +27,7 @@ using Rg.Plugins.Popup.Services;
 using Sharpnado.Presentation.Forms.Effects;
 using Sharpnado.Presentation.Forms.RenderedViews;
 using Xamarin.Forms;
+using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 using zalletro.Droid;
@@ -46,6 +48,7 @@ namespace AndroidHost
         readonly string storage;
         Looper looper;
         Picker openPicker;
+        int activitiesBefore, urisBefore;
 
         /// <summary>storage: the folder the phone keeps the app's data in; by default one of this process's own.</summary>
         public Phone(string storage = null)
@@ -71,6 +74,7 @@ namespace AndroidHost
             System.Environment.SetEnvironmentVariable("HOME", storage);
             Directory.CreateDirectory(Path.Combine(storage, "Documents"));
             NewProcess(keepData);
+            (activitiesBefore, urisBefore) = (Context.StartedActivities.Count, Forms.OpenedUris.Count);
             Looper.PrepareMainLooper();
             looper = Looper.MainLooper;
             new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
@@ -198,7 +202,7 @@ namespace AndroidHost
         }
 
         /// <summary>The renderers' part: the pages now on screen appear and those gone disappear; pickers open their list
-        /// when focused; list rows appear. True if anything was done.</summary>
+        /// when focused; list rows appear; effects attach. True if anything was done.</summary>
         bool Render()
         {
             var now = new List<Page>();
@@ -230,6 +234,8 @@ namespace AndroidHost
                 page.IsPlatformEnabled = true;
                 foreach (var element in Descendants(page))
                 {
+                    if (element is VisualElement carrier && carrier.Effects.Count > 0 && ((IElementController)carrier).EffectControlProvider == null)
+                        NativeView.Attach(carrier, Activity);
                     // A list that recycles its cells makes new ones each time it is asked: a row is its item there.
                     var key = element.Parent is ListView recycling && recycling.CachingStrategy != ListViewCachingStrategy.RetainElement ? element.BindingContext ?? element : element;
                     if (!(element is Picker || element is Cell && element.Parent is ListView) || rendered.TryGetValue(key, out _))
@@ -252,6 +258,26 @@ namespace AndroidHost
                 }
             }
             return done;
+        }
+
+        /// <summary>Stands in for an element's renderer where its effects are concerned: a plain native view that draws
+        /// nothing. As a renderer does, it becomes the element's effect control provider, so the platform effects attach
+        /// to it (before it is laid out), and is then laid out at the element's size (the screen's where it has none).</summary>
+        sealed class NativeView : Android.Widget.FrameLayout, IEffectControlProvider
+        {
+            NativeView(Context context) : base(context)
+            {
+            }
+
+            public static void Attach(VisualElement element, Context context)
+            {
+                var view = new NativeView(context);
+                ((IElementController)element).EffectControlProvider = view;
+                var screen = context.Resources.DisplayMetrics;
+                view.Layout(0, 0, element.Width > 0 ? (int)(element.Width * screen.Density) : screen.WidthPixels, element.Height > 0 ? (int)(element.Height * screen.Density) : screen.HeightPixels);
+            }
+
+            public void RegisterEffect(Effect effect) => (effect as PlatformEffect)?.SetContainer(this);
         }
 
         Page Root() => App?.NavigationProxy.ModalStack.LastOrDefault() ?? App?.MainPage;
@@ -327,6 +353,10 @@ namespace AndroidHost
             var text = new StringBuilder();
             foreach (var shown in Android.App.NotificationManager.Posted)
                 text.AppendLine("notification " + shown.Notification.ContentTitle + ": " + shown.Notification.ContentText);
+            foreach (var intent in Context.StartedActivities.Skip(activitiesBefore))
+                text.AppendLine("activity " + Describe(intent));
+            foreach (var uri in Forms.OpenedUris.Skip(urisBefore))
+                text.AppendLine("opened " + uri);
             foreach (var layer in Layers())
             {
                 text.AppendLine("== " + layer.Title + " ==");
@@ -334,6 +364,14 @@ namespace AndroidHost
                     text.AppendLine(item.Line);
             }
             return text.ToString();
+        }
+
+        /// <summary>An intent as a line: its action, type and what it carries (a uri, a stream; for a chooser, its intent).</summary>
+        static string Describe(Intent intent)
+        {
+            var carried = intent.Extras.TryGetValue("android.intent.extra.INTENT", out var inner) ? ": " + Describe((Intent)inner)
+                : intent.Extras.TryGetValue(Intent.ExtraStream, out var stream) ? " " + stream : "";
+            return string.Join(" ", new object[] { intent.Action ?? intent.ComponentType?.Name, intent.Type, intent.Data }.Where(part => part != null)) + carried;
         }
 
         /// <summary>The title of the top layer: "picker ...", "alert ...", "action sheet ...", "prompt ...", "popup
@@ -511,6 +549,11 @@ namespace AndroidHost
                         items.Add(new Item { Name = segments.Children[i].Text, Tap = () => segments.SelectedSegment = index });
                     }
                     items.Add(new Item { Line = line });
+                    return;
+                case Map map:
+                    string at(double degrees) => degrees.ToString("0.#####", CultureInfo.InvariantCulture);
+                    items.Add(new Item { Line = indent + "map: pins" + string.Concat(map.Pins.Select(p => " " + p.Label + "(" + at(p.Position.Latitude) + ", " + at(p.Position.Longitude) + ")"))
+                        + "; polylines" + string.Concat(map.Polylines.Select(p => " of " + p.Positions.Count + " points")) });
                     return;
                 case WebView web:
                     items.Add(new Item { Line = indent + "web " + (web.Source as UrlWebViewSource)?.Url });

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Android.Content;
 using MelveTia;
 using Rg.Plugins.Popup.Services;
 using Sharpnado.Presentation.Forms.RenderedViews;
@@ -60,7 +61,7 @@ namespace zalletro.Tests
         }
 
         [Fact]
-        public void TheTrophyShowsTheWinningWalkersCardsWithTheServersTextAndSwipes()
+        public void TheTrophyShowsTheWinningWalkersCardsWithTheServersTextSwipesAndShares()
         {
             StartWithWalkers();
 
@@ -76,6 +77,12 @@ namespace zalletro.Tests
             Assert.Equal(1, cardList.CurrentIndex);
             Swipe(popup, SwipeDirection.Right);
             Assert.Equal(0, cardList.CurrentIndex);
+            // The card shared: its capture effect (003's, attached to the card) gives it as a PNG, which the app sends to
+            // the share chooser.
+            phone.Tap("share_native_icon");
+            var send = (Intent)Context.StartedActivities.Last().Extras["android.intent.extra.INTENT"];
+            Assert.Equal((Intent.ActionSend, "image/png"), (send.Action, send.Type));
+            Assert.EndsWith("/ShareWinningWalkers.png", send.Extras[Intent.ExtraStream].ToString());
             Assert.Empty(phone.Crashes);
         }
 

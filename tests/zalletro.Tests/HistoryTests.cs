@@ -4,14 +4,11 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using Android.Content;
-using Android.Graphics;
 using MelveTia;
 using Newtonsoft.Json;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 using zalletro.Controls;
-using zalletro.Effects;
 using zalletro.Models;
 using zalletro.Pages;
 using zalletro.Services;
@@ -65,16 +62,9 @@ namespace zalletro.Tests
             Assert.Equal(new[] { 40, 40, 40.01 }, map.Polylines[0].Positions.Select(p => p.Latitude));
             phone.Back();
 
-            // The newer walk shared: SHARE asks the capture effect's platform half (003's CaptureScreenshotEffect, a
-            // renderer part, not run here) for the panel as a PNG; it is played here as it does it, on a blank bitmap.
+            // The newer walk shared: SHARE asks the capture effect (003's CaptureScreenshotEffect, attached to the panel)
+            // for the panel as a PNG, and the app sends it to the share chooser.
             phone.Tap("map_share_button");
-            var capture = PopupNavigation.Instance.PopupStack.OfType<ShareWorkoutPickerPopupPage>().Single().FindByName<StackLayout>("CaptureStackLayout").Effects.OfType<CaptureScreenshotEffect>().Single();
-            capture.CaptureImageEvent += (sender, e) =>
-            {
-                var png = new MemoryStream();
-                Bitmap.CreateBitmap(320, 240, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Png, 90, png);
-                capture.CaptureImageData(png.ToArray());
-            };
             Assert.Contains("Miles\n  0.25\n", phone.Screen());
             phone.Tap("SHARE");
             var send = (Intent)Context.StartedActivities.Last().Extras["android.intent.extra.INTENT"];

@@ -3,7 +3,8 @@
 // makes the app the current one and starts it; stopped and restarted, it puts the app to sleep and resumes
 // it), the export attributes that assembly holds, and the
 // extension methods the app calls. Init gives Forms its platform services (PlatformServices.cs), a phone idiom
-// and screen, the system resources, and the dialogs (PopupManager.cs).
+// and screen, the system resources, and the dialogs (PopupManager.cs), and registers the loaded assemblies' exports
+// (renderers, image source handlers, effects) with Forms' registrar, so a RoutingEffect resolves to its platform effect.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -33,6 +34,7 @@ namespace Xamarin.Forms
             Device.Info = new ScreenInfo(activity.Resources.DisplayMetrics);
             Device.SetIdiom(TargetIdiom.Phone);
             Ticker.SetDefault(null);
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportImageSourceHandlerAttribute) });
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             Platform.Android.PopupManager.Subscribe(activity);
         }
