@@ -12,8 +12,8 @@ namespace zalletro.Tests
     /// with a dog; the app started through the host's Phone against a fresh WfadServer.</summary>
     public class ProfileTests : AppTest
     {
-        /// <summary>The user on the server, read without touching the client's cached current user.</summary>
-        apiUsers Remote() => Task.Run(async () => await WfadClient.GetUser(userId, await Key())).Result;
+        /// <summary>The user on the server (by default the app's), read without touching the client's cached current user.</summary>
+        apiUsers Remote(string id = null) => Task.Run(async () => await WfadClient.GetUser(id ?? userId, await Key())).Result;
 
         static People Local()
         {
@@ -78,7 +78,6 @@ namespace zalletro.Tests
         public void RefusedEmailsAreReportedAndALaterSaveWritesOnlyTheUsersOwnAccount()
         {
             string bobId = null;
-            apiUsers Bob() => Task.Run(async () => await WfadClient.GetUser(bobId, await Key())).Result;
             StartSignedUp(allowLocation: true, shelterState: "Pennsylvania", onServer: async () =>
                 bobId = (await WfadClient.SaveUser(new apiUsers { email = "bob@example.com", username = "bob@example.com", FirstName = "Bob", LastName = "Ray" }, key)).Split('|')[0]);
             phone.Tap("menu");
@@ -109,7 +108,8 @@ namespace zalletro.Tests
             phone.Type("John", "Zed");
             phone.Tap("UPDATE USER PROFILE");
             Assert.True(phone.WaitFor(() => Remote().FirstName == "Zed"), Remote().FirstName);
-            Assert.Equal(("Bob", "bob@example.com", bobId), (Bob().FirstName, Bob().email, Bob().objectId));
+            var bob = Remote(bobId);
+            Assert.Equal(("Bob", "bob@example.com", bobId), (bob.FirstName, bob.email, bob.objectId));
             Assert.Empty(phone.Crashes);
         }
 
