@@ -105,9 +105,12 @@ namespace zalletro.Tests
             phone.Tap("ANIMAL CHARITY");
             phone.Tap("menu");
             phone.Tap("MY PROFILE");
+            Assert.Contains("ann@example.com", phone.Screen());
+            Assert.DoesNotContain("bob@example.com", phone.Screen());
             phone.Type("John", "Zed");
             phone.Tap("UPDATE USER PROFILE");
             Assert.True(phone.WaitFor(() => Remote().FirstName == "Zed"), Remote().FirstName);
+            Assert.Equal(("ann@example.com", "true"), (Remote().email, Remote().emailVerified));
             var bob = Remote(bobId);
             Assert.Equal(("Bob", "bob@example.com", bobId), (bob.FirstName, bob.email, bob.objectId));
             Assert.Empty(phone.Crashes);

@@ -547,6 +547,12 @@ namespace zalletro.Services
             }
             // The check keeps the account it finds as WfadClient's current user: the user's own is logged in again.
             else await _databaseService.LogInUser(people.objectId);
+            // The caller has already written the refused address into the held user; the stored row, never written, is read back.
+            lock (_service.GetLock())
+            {
+                using (var cnn = _service.Create())
+                    _storedPeople = cnn.Query<People>("select * from People where ActiveInd='Y'").First();
+            }
             return false;
         }
 
