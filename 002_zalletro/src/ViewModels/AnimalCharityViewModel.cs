@@ -99,13 +99,7 @@ namespace zalletro.ViewModels
                     if (nearestShelter != null)
                     {
                         Shelter = nearestShelter;
-
-                        var user = _userService.GetUser();
-                        user.Shelter = Shelter.ShelterName;
-                        user.ShelterState = Shelter.ShelterState;
-                        user.ShelterObjectId = Shelter.ShelterObjectId;
-                        user.ShelterUniqueId = Shelter.ShelterUniqueId;
-                        await _userService.SaveUser(user, true);
+                        await SaveShelter();
                     }
                     else
                     {
@@ -178,17 +172,21 @@ namespace zalletro.ViewModels
             ShowChooseStatesDialog(async (shelter) =>
             {
                 Shelter = shelter;
-
-                // Takes a fresh user from the service rather than CurrentUser, copies the four
-                // shelter fields onto it and saves.
-                var user = _userService.GetUser();
-
-                user.Shelter = Shelter.ShelterName;
-                user.ShelterState = Shelter.ShelterState;
-                user.ShelterObjectId = Shelter.ShelterObjectId;
-                user.ShelterUniqueId = Shelter.ShelterUniqueId;
-                await _userService.SaveUser(user, true);
+                await SaveShelter();
             });
+        }
+
+        private async Task SaveShelter()
+        {
+            // Takes a fresh user from the service rather than CurrentUser, copies the four
+            // shelter fields onto it and saves.
+            var user = _userService.GetUser();
+
+            user.Shelter = Shelter.ShelterName;
+            user.ShelterState = Shelter.ShelterState;
+            user.ShelterObjectId = Shelter.ShelterObjectId;
+            user.ShelterUniqueId = Shelter.ShelterUniqueId;
+            await _userService.SaveUser(user, true);
         }
 
         ICommand _updateUserDataCommand;
