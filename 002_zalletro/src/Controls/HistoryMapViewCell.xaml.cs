@@ -116,7 +116,9 @@ namespace zalletro.Controls
                             _workoutService.SaveMapPath(data.WorkoutHistoryID, path, thumbnailFilePath);
                             if (data.MapImagePath != null && FileStore.Exists(data.MapImagePath))
                             {
-                                ImageMap.Source = ImageSource.FromFile(FileStore.GetAbsolutePath(data.MapImagePath));
+                                // The cell may have been rebound to another walk while capturing.
+                                if (ReferenceEquals(OtherBindingContext, data))
+                                    ImageMap.Source = ImageSource.FromFile(FileStore.GetAbsolutePath(data.MapImagePath));
                                 data.HasMapImage = true;
                             }
                         });
