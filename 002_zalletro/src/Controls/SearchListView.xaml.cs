@@ -61,9 +61,11 @@ namespace zalletro.Controls
 
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (e.SelectedItem == null)
+                return;
             OnItemSelectedFunction?.Invoke(e.SelectedItem);
             // Clearing lets a tapped row be picked again, but it raises ItemSelected once more
-            // with a null item, so OnItemSelectedFunction also receives null.
+            // with a null item, which is ignored above.
             listView.SelectedItem = null;
         }
 
