@@ -28,8 +28,8 @@ namespace zalletro.Controls
         protected override void OnParentSet()
 		{
 			base.OnParentSet();
-			// Each parent change applies the off visual state; IsToggled itself keeps its value.
-			VisualStateManager.GoToState(this, "ToggledOff");
+			// Each parent change applies the visual state matching IsToggled; IsToggled itself keeps its value.
+			VisualStateManager.GoToState(this, IsToggled ? "ToggledOn" : "ToggledOff");
 		}
 
 		/// <summary>
