@@ -11,7 +11,7 @@ namespace zalletro.Controls
           defaultValue: default(ImageSource),
           propertyChanged: (bindable, oldvalue, newvalue) =>
           {
-              var control = (VisualElement)bindable;
+              var control = (TrophyMenuItem)bindable;
               control.ToString();
           }
         );
