@@ -35,11 +35,12 @@ namespace zalletro
         }
 
         /// <summary>
-        /// This searches only the loaded window, and the result is relative to the window start.
+        /// This searches only the loaded window, and the result is a position in the whole list.
         /// </summary>
         public int IndexOf(T item)
         {
-            return _contents.IndexOf(item);
+            int index = _contents.IndexOf(item);
+            return index < 0 ? -1 : index + startOffset;
         }
 
         public void Insert(int index, T item)
