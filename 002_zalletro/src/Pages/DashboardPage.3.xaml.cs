@@ -74,7 +74,7 @@ namespace zalletro.Pages
             if (app.Logic.CurrentSession == null)
             {
                 // Are you sure you want to quit?
-                Task ask = Task.Run( async () =>
+                Device.BeginInvokeOnMainThread( async () =>
                 {
                     bool toQuit = await this.DisplayAlert("","Are you sure you want to quit?","yes","no");
                     if (toQuit)
@@ -89,7 +89,7 @@ namespace zalletro.Pages
                     }
                 });
                 // Returning true consumes this back press at once, while the quit question is
-                // answered later on the background task.
+                // answered later on the UI thread.
                 return true;
             }
 
