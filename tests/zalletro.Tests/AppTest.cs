@@ -43,8 +43,7 @@ namespace zalletro.Tests
         protected void WaitForText(string text) => Assert.True(phone.WaitFor(() => phone.Screen().Contains(text)), phone.Screen());
 
         /// <summary>On a dog's page: the name, the gender, 3 years and the breed Beagle entered. The breed list is opened
-        /// once the breeds the app downloads when the page opens are stored: opened before, it hangs the app
-        /// (BreedService.GetBreedList waits for them holding the lock the download needs to store them).</summary>
+        /// once the breeds the app downloads when the page opens are stored.</summary>
         protected void EnterDog(string name, string gender)
         {
             phone.Type("Dog's Name", name);

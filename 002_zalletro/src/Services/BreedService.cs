@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -30,12 +31,14 @@ namespace zalletro.Services
 
         public List<Models.Breeds> GetBreedList()
         {
-            lock (_service.GetLock())
+            var sync = _service.GetLock();
+            lock (sync)
             {
                 using (var db = _service.Create())
                 {
                     while(db.Table<Models.Breeds>().Any() == false && _loadingBreeds == true)   // wait for breeds to load on a race
                     {
+                        Monitor.Wait(sync);
                     }
                     // Breeds are always returned sorted by name.
                     return db.Table<Models.Breeds>().OrderBy(br => br.BreedName).ToList();
@@ -50,7 +53,9 @@ namespace zalletro.Services
                 // GetBreeds throws.
                 _loadingBreeds = true;
 
-                var breeds = await _databaseService.GetBreeds();
+                // The rest runs off the main thread, which GetBreedList may be holding while it
+                // waits for these rows.
+                var breeds = await _databaseService.GetBreeds().ConfigureAwait(false);
                 // A null or empty download keeps the old rows, so a failed fetch never empties the
                 // cache.
                 if (breeds != null && breeds.Any())
@@ -68,7 +73,12 @@ namespace zalletro.Services
                 }
             } finally
             {
-                _loadingBreeds = false;
+                var sync = _service.GetLock();
+                lock (sync)
+                {
+                    _loadingBreeds = false;
+                    Monitor.PulseAll(sync);
+                }
             }
         }
     }
