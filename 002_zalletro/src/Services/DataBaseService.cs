@@ -29,6 +29,8 @@ namespace zalletro.Services
         protected async Task InitializeIfNeeded()
         {
             await ss.WaitAsync();
+            try
+            {
 
             // A reply that contains "FAILURE" is treated the same as no key at all.
             if (string.IsNullOrWhiteSpace(AuthKey) || AuthKey.Contains("FAILURE"))
@@ -48,7 +50,11 @@ namespace zalletro.Services
                 }
             }
 
-            ss.Release();
+            }
+            finally
+            {
+                ss.Release();
+            }
         }
         private readonly IDistanceService _distanceService;
         private readonly IGoToSettingsService _goToSettingsService;
