@@ -82,9 +82,9 @@ namespace zalletro.Services
                     {
                         using (var connection = _service.Create())
                         {
-                            if (connection.Table<Shelters>().Any())
+                            if (connection.Table<Shelters>().Where(shelter => shelter.ShelterState == stateName).Any())
                             {
-                                return connection.Table<Shelters>().ToList();
+                                return connection.Table<Shelters>().Where(shelter => shelter.ShelterState == stateName).ToList();
                             }
                         }
                     }
