@@ -541,7 +541,7 @@ namespace zalletro.Services
                 {
                     //update local
                     people.emailValidationSent = "YES";
-                    this.SaveLocalUser(_storedPeople);
+                    this.SaveLocalUser(people);
                     return true;
                 }
             }
