@@ -425,8 +425,8 @@ namespace zalletro.Services
 									//  If we blindly updated to upload YES after the save, we can potentially lose track of the final end time.  We will ALWAYS
 									//  save the end time if we mark the workout as Uploaded.
 									if (history.WorkoutState == updatedHistory.WorkoutState) {
-										history.UploadedToServer = "YES";
-										db.Update(history);
+										updatedHistory.UploadedToServer = "YES";
+										db.Update(updatedHistory);
 									}
 									_messenger.Publish(new WorkoutHistoryChangeMessage(this, history));
 								}
@@ -962,7 +962,7 @@ namespace zalletro.Services
 			{
 				using (var db = _service.Create())
 				{
-					return db.Table<WorkoutHistory>().Where((wm) => wm.WorkoutHistoryId == workoutHistoryID).Count();
+					return db.Table<WorkoutMaps>().Where((wm) => wm.WorkoutHistoryId == workoutHistoryID).Count();
 				}
 			}
 		}
