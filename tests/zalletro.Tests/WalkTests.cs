@@ -99,6 +99,43 @@ namespace zalletro.Tests
             Assert.Empty(phone.Crashes);
         }
 
+        /// <summary>The app stopped in a walk's second segment: the walk tab brings the walk back paused, its map drawn from
+        /// every stored point, and resumed it goes on in a third segment.</summary>
+        [Fact]
+        public void AWalkCutOffByARestartIsRestoredWholeAndResumesInANewSegment()
+        {
+            StartSignedUp();
+            phone.Tap("START WALKING NOW!");
+            TapWhenShown("[Ok]");
+            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            void Walk(IEnumerable<(double Lat, double Lon)> fixes)
+            {
+                foreach (var (lat, lon) in fixes)
+                {
+                    phone.Gps(lat, lon, 3);
+                    phone.Wait(1.7);
+                }
+            }
+            Walk(Line.Take(3));
+            phone.Tap("PAUSE");
+            phone.Tap("RESUME");
+            Walk(Line.Skip(3).Take(2));
+
+            phone.Start(url, keepData: true);
+            phone.Tap("Walk");
+            Assert.True(phone.WaitFor("[RESUME]"), phone.Screen());
+            var map = ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
+            var workouts = DependencyService.Get<IWorkoutService>();
+            var stored = workouts.GetPoints(workouts.GetLastWorkout().WorkoutHistoryId, 0, 0);
+            Assert.True(phone.WaitFor(() => map.Polylines.Sum(p => p.Positions.Count) >= stored.Count));
+            Assert.Equal(stored.Select(p => p.Lat), map.Polylines.SelectMany(p => p.Positions).Select(p => p.Latitude).Distinct().OrderBy(l => l));
+            phone.Tap("RESUME");
+            Walk(Line.Skip(5).Take(2));
+
+            Assert.Equal(new[] { 1, 1, 1, 2, 2, 3, 3 }, workouts.GetPoints(workouts.GetLastWorkout().WorkoutHistoryId, 0, 0).Select(p => p.WorkoutSegment));
+            Assert.Empty(phone.Crashes);
+        }
+
         /// <summary>The filter's bound: a fix more than 60 m from the filter's estimate counts as a reject; after more than
         /// 3 in a row the filter starts anew, so the next fix is taken as it is.</summary>
         [Fact]

@@ -1191,7 +1191,7 @@ namespace zalletro.ViewModels
                         AverageSpeed = 0;
                         CaloriesBurned = 0;
                         CurrentWalkNumber = workoutHistory.WorkoutHistoryId;
-                        CurrentWorkoutSegment = 1;
+                        CurrentWorkoutSegment = lastPoint.WorkoutSegment;
                         WorkoutMaps previousPoint = null;
                         Coordinates previousPointCoordinates = null;
                         long walkDurationMiliseconds = 0;
@@ -1279,10 +1279,10 @@ namespace zalletro.ViewModels
                 }
                 else
                 {
+                    previousPoint = point;
                     previousPointCoordinates = new Coordinates();
                     previousPointCoordinates.Latitude = previousPoint.Lat;
                     previousPointCoordinates.Longitude = previousPoint.Long;
-                    previousPoint = point;
 
                 }
                 if (OnAddPointToMapEvent != null)
