@@ -111,10 +111,10 @@ namespace zalletro.ViewModels
                 }
                 catch (Exception)
                 {
-                    // After showing the error text, the whole lookup runs again. Each failure
-                    // starts another attempt with no limit.
+                    // After showing the error text, the lookup ends; the user can still pick a
+                    // shelter by hand.
                     Shelter = new Shelters { ShelterName = "Shelter Load Error." };
-                    await LoadNearestShelter();
+                    _locationService.StopCoarseLocationWatcher();
                 }
             }
             else
