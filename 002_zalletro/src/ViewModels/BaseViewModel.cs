@@ -172,8 +172,15 @@ namespace zalletro.ViewModels
 
             var searchListView = new SearchListView();
 
-            var states = await shelterService.GetStates();
-            _getStateList = states;
+            try
+            {
+                _getStateList = await shelterService.GetStates();
+            }
+            catch (Exception)
+            {
+                Processing = false;
+                return;
+            }
             searchListView.SearchDescription = "Choose State";
             searchListView.SearchPlaceholder = "State";
             _getStateFilterList = _getStateList;
@@ -202,7 +209,14 @@ namespace zalletro.ViewModels
                 // open another. It is restored when the user comes back.
                 var old = searchListView.OnItemSelectedFunction;
                 searchListView.OnItemSelectedFunction = null;
-                await ShowShelterDialog(S as States, sheltersAction);
+                try
+                {
+                    await ShowShelterDialog(S as States, sheltersAction);
+                }
+                catch (Exception)
+                {
+                    Processing = false;
+                }
                 searchListView.OnItemSelectedFunction = old;
             };
             Processing = false;
