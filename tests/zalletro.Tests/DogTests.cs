@@ -81,7 +81,7 @@ namespace zalletro.Tests
         }
 
         [Fact]
-        public void ADogWithoutANameIsNotSaved()
+        public void ADogWithoutANameOrAChosenGenderIsNotSaved()
         {
             StartSignedUp();
 
@@ -90,6 +90,13 @@ namespace zalletro.Tests
             phone.Tap("SAVE");
 
             Assert.Contains("Enter your Dog’s Name.", phone.Screen());
+            phone.Tap("OK");
+            // The gender list's first entry is its prompt.
+            phone.Type("Dog's Name", "Bella");
+            phone.Tap("Gender");
+            phone.Tap("Please Choose");
+            phone.Tap("SAVE");
+            Assert.Contains("Enter your Dog’s gender", phone.Screen());
             phone.Tap("OK");
             Assert.Equal("page MasterPage > AddDogPage \"ADD DOG\"", phone.Top);
             Assert.Single(DependencyService.Get<IDogService>().GetDogs());

@@ -687,7 +687,7 @@ namespace zalletro.ViewModels
                 await currentPage.DisplayAlert("", "Enter your Dog’s Name.", "OK");
                 return false;
             }
-            if (Gender == GenderInit)
+            if (Gender == GenderInit || AvailableGenders.IndexOf(Gender) == 0)
             {
                 await currentPage.DisplayAlert("", "Enter your Dog’s gender", "OK");
                 return false;
