@@ -34,7 +34,9 @@ namespace zalletro.ViewModels
 
         ~HistoryAndMapViewModel()
         {
-            Instance = null;
+            var current = Instance;
+            if (current != null && (!current.TryGetTarget(out var live) || live == this))
+                Instance = null;
             _messenger.Unsubscribe<ChangeHistoryCellPageEvent>(this);
         }
 
