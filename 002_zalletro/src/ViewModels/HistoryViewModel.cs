@@ -241,6 +241,7 @@ namespace zalletro.ViewModels
         protected bool _hasMoreToLoad = false;
         protected object _lock = new object();
         private int addCount = 3;
+        private int _loadGeneration = 0;
 
 
         /// <summary>
@@ -264,7 +265,7 @@ namespace zalletro.ViewModels
 
                 AverageSpeed = (averageSpeed * distanceFactor).ToString("F2");
 
-                TotalTime = TimeSpan.FromSeconds(sumDuration).ToString(@"hh\:mm\:ss");
+                TotalTime = ((int)TimeSpan.FromSeconds(sumDuration).TotalHours).ToString("00") + TimeSpan.FromSeconds(sumDuration).ToString(@"\:mm\:ss");
 
                 // Later pages query with this dog snapshot and stop at this count. TimeFrame and
                 // WorkoutType are still read live.
@@ -274,6 +275,7 @@ namespace zalletro.ViewModels
                     _hasMoreToLoad = true;
                     _loading = false;
                     RefreshList = false;
+                    _loadGeneration++;
                     SelectedSyncedDogs = selectedSyncedDogs;
                     SelectedWorkoutCount = numberOfObject;
                 }
@@ -285,6 +287,10 @@ namespace zalletro.ViewModels
                 TotalDistance = "0";
                 AverageSpeed = "0";
                 TotalTime = "00:00";
+                lock (_lock)
+                {
+                    _loadGeneration++;
+                }
                 WorkoutHistories?.Clear();
                 WorkoutHistoriesData.Clear();
             }
@@ -303,6 +309,7 @@ namespace zalletro.ViewModels
                 _hasMoreToLoad = true;
                 _loading = false;
                 RefreshList = false;
+                _loadGeneration++;
             }
 
             DoLoadData();
@@ -321,6 +328,7 @@ namespace zalletro.ViewModels
         {
             // Only one load runs at a time, and none after the last page. A call arriving during a
             // load is dropped, not queued.
+            int generation = 0;
             lock (_lock)
             {
                 if (_loading || !_hasMoreToLoad)
@@ -328,6 +336,7 @@ namespace zalletro.ViewModels
                     return;
                 }
                 _loading = true;
+                generation = _loadGeneration;
             }
 
             try
@@ -340,6 +349,10 @@ namespace zalletro.ViewModels
                     {
                         lock (_lock)
                         {
+                            if (generation != _loadGeneration)
+                            {
+                                return;
+                            }
                             RefreshList = true;
 
                             try
@@ -383,7 +396,10 @@ namespace zalletro.ViewModels
                 {
                     // More remains while shown plus new cells are below the total. For example, 20
                     // + 10 < 35 gives true, and 30 + 5 of 35 gives false.
-                    _hasMoreToLoad = ((WorkoutHistories?.Count ?? 0) + workoutHistoryCells.Count) < SelectedWorkoutCount;
+                    if (generation == _loadGeneration)
+                    {
+                        _hasMoreToLoad = ((WorkoutHistories?.Count ?? 0) + workoutHistoryCells.Count) < SelectedWorkoutCount;
+                    }
                 }
 
                 // Every page waits a fixed second before it is appended.
@@ -395,6 +411,10 @@ namespace zalletro.ViewModels
                     {
                         // Bound collections are changed only on the main thread, under the same
                         // lock as the clear.
+                        if (generation != _loadGeneration)
+                        {
+                            return;
+                        }
                         InsertAds(workoutHistoryCells);
                         if (_pageNumber == _pageNumberStart)
                         {
@@ -407,7 +427,7 @@ namespace zalletro.ViewModels
                 {
                     // The page advances only after its cells are appended, and only while more
                     // remain.
-                    if (_hasMoreToLoad)
+                    if (_hasMoreToLoad && generation == _loadGeneration)
                     {
                         _pageNumber++;
                     }
@@ -415,7 +435,13 @@ namespace zalletro.ViewModels
             }
             finally
             {
-                _loading = false;
+                lock (_lock)
+                {
+                    if (generation == _loadGeneration)
+                    {
+                        _loading = false;
+                    }
+                }
             }
         }
 
