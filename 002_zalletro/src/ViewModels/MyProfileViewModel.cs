@@ -309,9 +309,8 @@ namespace zalletro.ViewModels
                     {
                         ShelterName = "Shelter Load Error."
                     };
-                    // Retries by calling itself until GetNearestShelter returns without throwing.
-                    // The error placeholder has no id, so the retry passes the check above.
-                    await LoadNearestShelter();
+                    // The error placeholder stays shown, and the user can pick a shelter instead.
+                    _locationService.StopCoarseLocationWatcher();
                 }
             }
             else
