@@ -92,6 +92,7 @@ namespace zalletro.ViewModels
         /// </summary>
         void ContinueToNextScreen()
         {
+            _busy = true;
             _locationService.StarCoarseLocationWatcher();
             DoShowSignupStep5Command();
         }
@@ -100,6 +101,7 @@ namespace zalletro.ViewModels
         public override void OnAppearing()
         {
             base.OnAppearing();
+            _busy = false;
             // Polling only happens while the page is visible. The matching unsubscribe in
             // OnDisappearing stops ticks after leaving from navigating again.
             _messenger.SubscribeOnUIThread<TickMessage>(this, OnTick);
@@ -119,7 +121,8 @@ namespace zalletro.ViewModels
             // The status is re-read on every tick rather than cached, so a change made outside the
             // app is picked up.
             var locationPermissionResult = await _permission.CheckForLocationPermission();
-            if (locationPermissionResult == PermissionStatus.Granted || locationPermissionResult == PermissionStatus.Never)
+            // Another tick or the button may have moved on while this check was awaited.
+            if (!_busy && (locationPermissionResult == PermissionStatus.Granted || locationPermissionResult == PermissionStatus.Never))
             {
                 ContinueToNextScreen();
             }
