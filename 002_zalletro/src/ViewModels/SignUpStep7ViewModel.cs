@@ -24,6 +24,7 @@ namespace zalletro.ViewModels
         ICommand _showSignupStep8Command;
         zalletro.Models.Shelters _shelter;
         ICommand _changeShelterCommand;
+        bool _shelterLookupRetried;
         public SignUpStep7ViewModel(INavigation navigation) : base(navigation)
         {
             _locationService = DependencyService.Get<ILocationService>();
@@ -143,9 +144,13 @@ namespace zalletro.ViewModels
                 }
                 catch (Exception)
                 {
-                    // The error text shows while the whole lookup, location included, runs again.
+                    // The error text shows while the whole lookup, location included, runs again once.
                     Shelter = new Shelters() { ShelterName = "Shelter Load Error." };
-                    await LoadNearestShelter();
+                    if (!_shelterLookupRetried)
+                    {
+                        _shelterLookupRetried = true;
+                        await LoadNearestShelter();
+                    }
                 }
             }
             else
