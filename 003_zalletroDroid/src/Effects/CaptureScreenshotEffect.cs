@@ -83,8 +83,8 @@ namespace zalletro.Droid.Effects
                     bgDrawable.Draw (c);
                 else
                     c.DrawColor (Android.Graphics.Color.White);
-                // The view is laid out at the origin so that it draws at 0,0 on the canvas.
-                image.Layout (0, 0, image.MeasuredWidth, image.MeasuredHeight);
+                // The view is laid out in place; Draw uses the view's own coordinates, so it draws at 0,0 on the canvas.
+                image.Layout (image.Left, image.Top, image.Left + image.MeasuredWidth, image.Top + image.MeasuredHeight);
                 image.Draw (c);
                 using (var stream = new MemoryStream ())
                 {

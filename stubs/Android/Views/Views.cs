@@ -50,6 +50,10 @@ namespace Android.Views
 
         public Drawable Background { get; set; }
 
+        public int Left { get; private set; }
+
+        public int Top { get; private set; }
+
         public int Width { get; private set; }
 
         public int Height { get; private set; }
@@ -80,6 +84,8 @@ namespace Android.Views
         public void Layout(int l, int t, int r, int b)
         {
             int oldw = Width, oldh = Height;
+            Left = l;
+            Top = t;
             Width = r - l;
             Height = b - t;
             if (Width != oldw || Height != oldh)
