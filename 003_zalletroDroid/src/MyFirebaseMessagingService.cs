@@ -22,7 +22,7 @@ namespace zalletro.Droid
         {
             Log.Debug(TAG, "From: " + message.From);
 
-            var body = message.GetNotification().Body;
+            var body = message.GetNotification()?.Body;
             Log.Debug(TAG, "Notification Message Body: " + body);
 
             SendNotification(body, message.Data);

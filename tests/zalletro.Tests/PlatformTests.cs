@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.App;
 using Firebase.Iid;
@@ -41,6 +42,10 @@ namespace zalletro.Tests
             Assert.Equal("Time for a walk with Rex!", shown.Notification.ContentText);
             Assert.Equal(MainActivity.CHANNEL_ID, shown.Notification.ChannelId);
             Assert.Contains("notification MelveTia: Time for a walk with Rex!", phone.Screen());
+
+            // A message with a data payload only, and so no text, takes the notification's place.
+            new MyFirebaseMessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage("firebase", new Dictionary<string, string> { ["walk"] = "now" }, null));
+            Assert.Null(Assert.Single(NotificationManager.Posted).Notification.ContentText);
         }
 
         [Fact]
