@@ -144,7 +144,12 @@ namespace zalletro.Droid.Renderers
                         break;
                     case AdBanner.Sizes.Adaptive:
                         var adaptiveAdv = GetAdSize();
+                        Control.RemoveView(adView);
+                        adView.Destroy();
+                        adView = new AdView(Context);
                         adView.AdSize = adaptiveAdv;
+                        adView.AdUnitId = Element.AdUnitId;
+                        Control.AddView(adView);
                         break;
                 }
                 adView.LoadAd(requestbuilder.Build());

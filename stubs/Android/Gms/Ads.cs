@@ -95,6 +95,10 @@ namespace Android.Gms.Ads
         {
         }
 
+        public void Destroy()
+        {
+        }
+
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
         }

@@ -148,6 +148,11 @@ namespace Android.Views
             children.Add(child);
         }
 
+        public virtual void RemoveView(View view)
+        {
+            children.Remove(view);
+        }
+
         protected abstract void OnLayout(bool changed, int l, int t, int r, int b);
     }
 
