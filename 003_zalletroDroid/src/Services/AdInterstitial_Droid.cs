@@ -98,9 +98,9 @@ namespace zalletro.Droid.Services
             public override void OnAdClosed()
             {
                 base.OnAdClosed();
-                // Throws if no handler is subscribed to ScreenDismissed, since the event is
-                // invoked without a null check.
-                _owner.ScreenDismissed(this, EventArgs.Empty);
+                // Does nothing if no handler is subscribed to ScreenDismissed, since the event is
+                // invoked with a null check.
+                _owner.ScreenDismissed?.Invoke(this, EventArgs.Empty);
             }
 
             public override void OnAdLoaded()
