@@ -60,9 +60,26 @@ namespace zalletro.Droid.Services
                         async () =>
                         {
                             var result = await fusedLocationProviderClient.GetLastLocationAsync();
-                            // The listener is never registered for updates, so the completion
-                            // source is resolved only by the timeout.
+                            // The last known location is delivered first; if there is none, the
+                            // listener is registered for a single update and removed once done.
                             LocationCallbackListener clistener = new LocationCallbackListener(this, _locationTaskCompletionSource);
+                            if (result != null)
+                            {
+                                clistener.OnLocationUpdated(result);
+                            }
+                            if (!_locationTaskCompletionSource.Task.IsCompleted)
+                            {
+                                long singleInterval = (long)TimeSpan.FromSeconds(1).TotalMilliseconds;
+                                var singleRequest = new LocationRequest().
+                                    SetPriority(LocationRequest.PriorityHighAccuracy).
+                                    SetInterval(singleInterval).
+                                    SetFastestInterval(singleInterval).
+                                    SetNumUpdates(1);
+                                await fusedLocationProviderClient.RequestLocationUpdatesAsync(singleRequest, clistener, null);
+                                await _locationTaskCompletionSource.Task.ContinueWith(
+                                    t => fusedLocationProviderClient.RemoveLocationUpdatesAsync(clistener),
+                                    TaskScheduler.Default);
+                            }
                         });
 
                     var retVal = await _locationTaskCompletionSource.Task.ConfigureAwait(false);

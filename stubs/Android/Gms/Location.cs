@@ -42,6 +42,8 @@ namespace Android.Gms.Location
 
         public LocationRequest SetInterval(long millis) => this;
 
+        public LocationRequest SetNumUpdates(int numUpdates) => this;
+
         public LocationRequest SetPriority(int priority) => this;
 
         public LocationRequest SetSmallestDisplacement(float smallestDisplacementMeters) => this;
