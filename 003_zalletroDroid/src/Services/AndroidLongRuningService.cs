@@ -107,9 +107,10 @@ namespace zalletro.Droid.Services
 
         public void StopServiceAndStopForeground()
         {
-            // Release throws if the lock is not held, which happens when StartForeground skipped
-            // Acquire. Stop in the Impl class catches that.
-            _wakeLock.Release();
+            // The lock is not held when StartForeground skipped Acquire or it was already
+            // released, so it is released only while held.
+            if (_wakeLock.IsHeld)
+                _wakeLock.Release();
             _messenger.Unsubscribe<LocationMessage>(this);
             _messenger.Unsubscribe<TickMessage>(this);
             activeWalkViewModel = null;

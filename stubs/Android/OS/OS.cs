@@ -75,6 +75,8 @@ namespace Android.OS
         {
             int count;
 
+            public bool IsHeld => count > 0;
+
             public void Acquire() => count++;
 
             public void Release()
