@@ -156,9 +156,11 @@ namespace zalletro.Droid.Services
                     .OrderBy(f => f.Accuracy)
                     .ThenByDescending(i => i.ElapsedRealtimeNanos);
 
-                    // If every fix lacked accuracy the filtered sequence is empty and First
-                    // throws.
-                    _owner?.listener?.OnLocationUpdated(orderedLocations.First());
+                    // If every fix lacked accuracy the filtered sequence is empty and nothing
+                    // is reported.
+                    var best = orderedLocations.FirstOrDefault();
+                    if (best != null)
+                        _owner?.listener?.OnLocationUpdated(best);
                 }
 
             }
