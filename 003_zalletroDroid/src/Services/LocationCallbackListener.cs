@@ -68,9 +68,8 @@ namespace zalletro.Droid.Services
         {
             if (_locationTaskCompletionSource != null)
             {
-                // SetCanceled throws if the task has already finished; unlike TrySetResult it is
-                // not idempotent.
-                _locationTaskCompletionSource.SetCanceled();
+                // TrySetCanceled is used because a fix may already have completed the task.
+                _locationTaskCompletionSource.TrySetCanceled();
             }
         }
 
