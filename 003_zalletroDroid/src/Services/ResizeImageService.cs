@@ -24,8 +24,8 @@ namespace zalletro.Droid.Services
 			var resizedImage = Android.Graphics.Bitmap.CreateScaledBitmap(originalImage, (int)Math.Floor(originalWidth * (pX / originalWidth)), (int)Math.Floor(originalHeight * (pX / originalWidth)), false);
 			using (var ms = new System.IO.MemoryStream())
 			{
-				// Quality 0 gives the smallest file at the lowest JPEG quality.
-				resizedImage.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 0, ms);
+				// Quality 100 keeps the highest JPEG quality.
+				resizedImage.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, ms);
 				var resizedArray = ms.ToArray();
 				return resizedArray;
 			}
