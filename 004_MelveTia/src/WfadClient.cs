@@ -122,6 +122,7 @@ namespace MelveTia
                     // retried.
                     try
                     {
+                        client = new HttpClient();
                         client.BaseAddress = new Uri(Constants.WfadRestUrlBase);
                         var response = await client.PostAsync("Auth", content);
                         FormAction = await response.Content.ReadAsStringAsync();
@@ -229,7 +230,7 @@ namespace MelveTia
             {
                 try
                 {
-                    var url = new Uri(string.Format(Constants.WfadRestUrlAltBase + "Users2r/{0}/", UserObjectId));
+                    var url = new Uri(string.Format(Constants.WfadRestUrlAltBase + "Users2/{0}/", UserObjectId));
                     HttpClient thisclient = GetAnHttpClient(AuthKey);
                     var response = await thisclient.GetAsync(url);
                     if (response.IsSuccessStatusCode)
