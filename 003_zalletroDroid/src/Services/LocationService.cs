@@ -284,7 +284,7 @@ namespace zalletro.Droid.Services
 		{
 			if (_locationTaskCompletionSource != null)
 			{
-				_locationTaskCompletionSource.SetCanceled();
+				_locationTaskCompletionSource.TrySetCanceled();
 			}
 		}
 
