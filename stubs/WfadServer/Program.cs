@@ -1,4 +1,4 @@
-// Replaces the WFAD REST server that 004_MelveTia's MelveTia.WfadClient calls: an in-memory ASP.NET
+// Replaces the WFAD REST server that MelveTia's MelveTia.WfadClient calls: an in-memory ASP.NET
 // Core minimal API, seeded from seed.json (accepted API key and secret, shelters, breeds, sponsors,
 // donation card text). Users, dogs, workouts and devices come from the app.
 // Points and levels (this server's own rule): one point per whole minute of the user's saved walks;

@@ -77,7 +77,7 @@ namespace zalletro.Tests
             Assert.Equal(1, cardList.CurrentIndex);
             Swipe(popup, SwipeDirection.Right);
             Assert.Equal(0, cardList.CurrentIndex);
-            // The card shared: its capture effect (003's, attached to the card) gives it as a PNG, which the app sends to
+            // The card shared: its capture effect (zalletro.Droid's, attached to the card) gives it as a PNG, which the app sends to
             // the share chooser.
             phone.Tap("share_native_icon");
             var send = (Intent)Context.StartedActivities.Last().Extras["android.intent.extra.INTENT"];

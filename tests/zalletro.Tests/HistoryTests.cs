@@ -62,7 +62,7 @@ namespace zalletro.Tests
             Assert.Equal(new[] { 40, 40, 40.01 }, map.Polylines[0].Positions.Select(p => p.Latitude));
             phone.Back();
 
-            // The newer walk shared: SHARE asks the capture effect (003's CaptureScreenshotEffect, attached to the panel)
+            // The newer walk shared: SHARE asks the capture effect (zalletro.Droid's CaptureScreenshotEffect, attached to the panel)
             // for the panel as a PNG, and the app sends it to the share chooser.
             phone.Tap("map_share_button");
             Assert.Contains("Miles\n  0.25\n", phone.Screen());

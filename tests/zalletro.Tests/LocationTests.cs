@@ -9,7 +9,7 @@ using zalletro.Services;
 namespace zalletro.Tests
 {
     /// <summary>Jobs 3 and 12: AndroidLocationService's one fix, coarse watcher and GPS state, through the SmartLocation
-    /// binding (001) and the JNI stand-in, with fixes from the phone's GPS.</summary>
+    /// binding (IO.Minero.Smartlocation) and the JNI stand-in, with fixes from the phone's GPS.</summary>
     public class LocationTests : AppTest
     {
         ILocationService StartWithLocationPermission()

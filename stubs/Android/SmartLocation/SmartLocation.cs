@@ -1,4 +1,4 @@
-// Stands in for the Java library io.minero.smartlocation (not here), as its binding (001) reaches it: just the Java
+// Stands in for the Java library io.minero.smartlocation (not here), as its binding (IO.Minero.Smartlocation) reaches it: just the Java
 // members the app calls, registered with JniPeerMembers under the JNI class and "name.signature" the binding uses.
 // SmartLocation.with(Context).location() gives a control; config() sets its params (LocationParams.Builder, the
 // LocationAccuracy constants), oneFix() asks for one fix, start(listener) starts a request, stop() ends every request
