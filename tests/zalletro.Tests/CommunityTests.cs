@@ -12,7 +12,7 @@ using zalletro.ViewModels;
 
 namespace zalletro.Tests
 {
-    /// <summary>Jobs 7, 8, 9: the community ranks, the winning walkers popup and the challenges page of a signed-up user
+    /// <summary>The community ranks, the winning walkers popup and the challenges page of a signed-up user
     /// whose shelter has other walkers on the server; started as StartTests starts it, against a fresh WfadServer.</summary>
     public class CommunityTests : AppTest
     {

@@ -8,7 +8,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Jobs 4, 13, 14: the dashboard of a signed-up user, the master menu, the app sent to the background and
+    /// <summary>The dashboard of a signed-up user, the master menu, the app sent to the background and
     /// back; started as StartTests starts it, against a fresh WfadServer.</summary>
     public class DashboardTests : AppTest
     {

@@ -9,7 +9,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 11: dogs added from the menu's ADD DOG (breed from the server's list, picture from the library),
+    /// <summary>Dogs added from the menu's ADD DOG (breed from the server's list, picture from the library),
     /// edited and removed from its EDIT DOG, stored locally and on the server.</summary>
     public class DogTests : AppTest
     {

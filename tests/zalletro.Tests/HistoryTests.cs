@@ -15,7 +15,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 6: the history tab of a signed-up user, started as StartTests starts it, against a fresh WfadServer:
+    /// <summary>The history tab of a signed-up user, started as StartTests starts it, against a fresh WfadServer:
     /// the server's walk restored beside the phone's, totals by time frame, a walk's route on its map, a walk shared.</summary>
     public class HistoryTests : AppTest
     {

@@ -8,7 +8,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Jobs 3 and 12: AndroidLocationService's one fix, coarse watcher and GPS state, through the SmartLocation
+    /// <summary>AndroidLocationService's one fix, coarse watcher and GPS state, through the SmartLocation
     /// binding (IO.Minero.Smartlocation) and the JNI stand-in, with fixes from the phone's GPS.</summary>
     public class LocationTests : AppTest
     {

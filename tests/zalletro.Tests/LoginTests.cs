@@ -8,7 +8,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 2: enrolment on LoginPage and the e-mail confirmation, polled on the timer's ticks; the app started
+    /// <summary>Enrolment on LoginPage and the e-mail confirmation, polled on the timer's ticks; the app started
     /// through the host's Phone against a fresh WfadServer.</summary>
     public class LoginTests : AppTest
     {

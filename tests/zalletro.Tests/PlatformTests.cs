@@ -11,7 +11,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Jobs 15 and 16: a Firebase message shown as a notification, a refreshed Firebase token saved for the
+    /// <summary>A Firebase message shown as a notification, a refreshed Firebase token saved for the
     /// user on the server, and a permission asked through the activity; the app started through the host's Phone
     /// against a fresh WfadServer.</summary>
     public class PlatformTests : AppTest

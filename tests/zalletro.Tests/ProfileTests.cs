@@ -8,7 +8,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Jobs 10 and 12: MyProfilePage and AnimalCharityPage, opened from the master menu of a signed-up user
+    /// <summary>MyProfilePage and AnimalCharityPage, opened from the master menu of a signed-up user
     /// with a dog; the app started through the host's Phone against a fresh WfadServer.</summary>
     public class ProfileTests : AppTest
     {

@@ -9,7 +9,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 3: sign-up after the e-mail is confirmed, steps 1, 2, 4, 5, 6 and 7 -> MasterPage; the app started
+    /// <summary>Sign-up after the e-mail is confirmed, steps 1, 2, 4, 5, 6 and 7 -> MasterPage; the app started
     /// through the host's Phone against a fresh WfadServer.</summary>
     public class SignUpTests : AppTest
     {

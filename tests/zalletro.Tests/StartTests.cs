@@ -3,7 +3,7 @@ using zalletro.Models;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 1: the app started as Android starts it (MainApplication, MainActivity) through the host's Phone,
+    /// <summary>The app started as Android starts it (MainApplication, MainActivity) through the host's Phone,
     /// against a fresh WfadServer: a new user gets LoginPage, a signed-up user with a dog MasterPage.</summary>
     public class StartTests : AppTest
     {

@@ -15,7 +15,7 @@ using zalletro.Services;
 
 namespace zalletro.Tests
 {
-    /// <summary>Job 5: a walk started from the dashboard and tracked by GPS on ActiveWalkPage (the navigation watcher's
+    /// <summary>A walk started from the dashboard and tracked by GPS on ActiveWalkPage (the navigation watcher's
     /// GPS-only provider, the Kalman filter, the long-running service and its notification, the timer's ticks), stored
     /// and uploaded; started as StartTests starts it, against a fresh WfadServer.</summary>
     public class WalkTests : AppTest

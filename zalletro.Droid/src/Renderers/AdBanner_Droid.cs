@@ -21,7 +21,7 @@ namespace zalletro.Droid.Renderers
 
         private Android.Gms.Ads.AdSize GetAdSize()
         {
-            // Step 2 - Determine the screen width (less decorations) to use for the ad width.
+            // Determine the screen width (less decorations) to use for the ad width.
             var activity = context as AppCompatActivity;
             // Assumes the context is an AppCompatActivity; any other context makes activity null
             // here.
@@ -36,7 +36,7 @@ namespace zalletro.Droid.Renderers
             // gives 360.
             int adWidth = (int)(widthPixels / density);
 
-            // Step 3 - Get adaptive ad size and return for setting on the ad view.
+            // Get adaptive ad size and return for setting on the ad view.
             return AdSize.GetCurrentOrientationAnchoredAdaptiveBannerAdSize(activity, adWidth);
         }
 
