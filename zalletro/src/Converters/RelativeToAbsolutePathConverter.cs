@@ -29,8 +29,7 @@ namespace zalletro.Converters
                 // Every occurrence of the directory string is removed, not only a leading one. If
                 // it were "/files/", then "/files/a.jpg" would give "a.jpg". An exception here
                 // gives null.
-                var _return = _value.Replace(FileStore.Getdirectory(), "");
-                return _return;
+                return _value.Replace(FileStore.Getdirectory(), "");
             }
             catch
             {

@@ -129,8 +129,7 @@ namespace zalletro.Services
                         {
                             if (connection.Table<States>().Any())
                             {
-                                var foo = connection.Table<States>().ToList();
-                                return foo;
+                                return connection.Table<States>().ToList();
                             }
                         }
                     }

@@ -777,16 +777,16 @@ namespace zalletro.ViewModels
             // The breed list is fetched again on every opening, with Processing set while the page
             // is built.
             Processing = true;
-            var stvl = new SearchListView();
-            stvl.SearchPlaceholder = "Search";
+            var searchListView = new SearchListView();
+            searchListView.SearchPlaceholder = "Search";
 
             _getBreedList = _breedService.GetBreedList();
             _getBreedFilterList = _getBreedList;
 
-            stvl.SearchDescription = SearchDescription;
-            stvl.DataArray = new List<object>(_getBreedList);
+            searchListView.SearchDescription = SearchDescription;
+            searchListView.DataArray = new List<object>(_getBreedList);
 
-            Action<string> aS= (string obj) =>
+            Action<string> searchFunction= (string obj) =>
             {
                 // Search is a case-insensitive substring match on BreedName. Blank or whitespace
                 // text restores the full list.
@@ -799,20 +799,20 @@ namespace zalletro.ViewModels
                 {
                     _getBreedFilterList = _getBreedList;
                 }
-                stvl.DataArray = new List<object>(_getBreedFilterList);
+                searchListView.DataArray = new List<object>(_getBreedFilterList);
             };
-            stvl.SearchFunction = aS;
-            Action<object> a2S = async (object S) =>
+            searchListView.SearchFunction = searchFunction;
+            Action<object> onItemSelected = async (object S) =>
             {
                 // The caller's callback runs first. The handler is then detached before the page
                 // is popped.
                 OnItemSelectedFunction?.Invoke(S);
-                stvl.OnItemSelectedFunction = null; 
+                searchListView.OnItemSelectedFunction = null; 
                 await Navigation.PopAsync();
             };
-            stvl.OnItemSelectedFunction = a2S;
+            searchListView.OnItemSelectedFunction = onItemSelected;
             Processing = false;
-            await Navigation.PushAsync(stvl);
+            await Navigation.PushAsync(searchListView);
         }
 
         ICommand _chooseSecondaryBreedCommand;
