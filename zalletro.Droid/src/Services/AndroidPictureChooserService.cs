@@ -24,12 +24,11 @@ namespace zalletro.Droid.Services
     public class AndroidPictureChooserService : IPictureChooserTask
     {
         /// <summary>
-        /// Request codes passed to StartActivityForResult; ProcessIntentResult switches on the
-        /// literal values 1000, 1001 and 1002, so these must stay in step with it.
+        /// Request codes passed to StartActivityForResult; ProcessIntentResult switches on them.
         /// </summary>
-        private int PickFromFile = 1000;
-        private int PickFromCamera = 1001;
-        private int CropImage = 1002;
+        private const int PickFromFile = 1000;
+        private const int PickFromCamera = 1001;
+        private const int CropImage = 1002;
         /// <summary>
         /// Set before the camera starts and read back when its result arrives, because the capture
         /// intent returns no data URI when ExtraOutput is given.
@@ -176,15 +175,15 @@ namespace zalletro.Droid.Services
                 switch (requestCode)
                 {
                     //File picker
-                    case 1000:
+                    case PickFromFile:
                         uriLocation = data?.Data;
                         break;
                     //Android Image capture
-                    case 1001:
+                    case PickFromCamera:
                         uriLocation = _cachedUriLocation;
                         break;
                     //com.android.camera.action.CROP Intent
-                    case 1002:
+                    case CropImage:
 
                         uriLocation = data?.Data;
                         if (uriLocation != null)

@@ -107,8 +107,7 @@ namespace zalletro.Droid.Services
         public async void Start(OnLocationUpdatedListener listener, long interval, long fastestInterval, float minDistance)
         {
             this.listener = listener;
-            // Priority 100 is the fused client's high-accuracy priority constant.
-            locationRequest = new LocationRequest().SetPriority(100).SetInterval(interval).SetFastestInterval(fastestInterval).SetSmallestDisplacement(minDistance);
+            locationRequest = new LocationRequest().SetPriority(LocationRequest.PriorityHighAccuracy).SetInterval(interval).SetFastestInterval(fastestInterval).SetSmallestDisplacement(minDistance);
 
             // A new callback is created on every Start, so calling Start twice without Stop leaves
             // the first callback registered.

@@ -260,7 +260,7 @@ namespace zalletro.ViewModels
                     // Pauses after 30 consecutive ticks at or above 30 mph, and one tick below the
                     // limit resets the count. The alert is queued on the main thread, and this
                     // pause shows no finish prompt.
-                    if (_overMaxSpeedDuration.TotalSeconds >= MaxActiveSpeed)
+                    if (_overMaxSpeedDuration.TotalSeconds >= TimeLimitInSecondAtHighSpeed)
                     {
                         Device.BeginInvokeOnMainThread(() => Xamarin.Forms.Application.Current.MainPage.DisplayAlert("", "30 mph limit", "OK"));
                         DoPauseWalkCommand(false);
@@ -277,7 +277,7 @@ namespace zalletro.ViewModels
 
         private bool IsMaxActiveSpeed()
         {
-            return Speed >= 30;
+            return Speed >= MaxActiveSpeed;
         }
 
         /// <summary>
