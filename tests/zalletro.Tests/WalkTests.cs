@@ -37,6 +37,17 @@ namespace zalletro.Tests
         /// <summary>Fixes 0.0009 degrees of latitude (about 100 m) apart, going north.</summary>
         static readonly (double Lat, double Lon)[] Line = Enumerable.Range(0, 8).Select(i => (39.95 + i * 0.0009, -75.16)).ToArray();
 
+        /// <summary>The fixes handed to the GPS one by one, 1.7 s apart; after each, the miles shown are noted if asked.</summary>
+        void Walk(IEnumerable<(double Lat, double Lon)> fixes, List<double> miles = null)
+        {
+            foreach (var (lat, lon) in fixes)
+            {
+                phone.Gps(lat, lon, 3);
+                phone.Wait(1.7);
+                miles?.Add(Shown("MILES"));
+            }
+        }
+
         [Fact]
         public void AWalkIsTrackedPausedResumedAndSaved()
         {
@@ -49,16 +60,7 @@ namespace zalletro.Tests
             Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
 
             var miles = new List<double>();
-            void Walk(IEnumerable<(double Lat, double Lon)> fixes)
-            {
-                foreach (var (lat, lon) in fixes)
-                {
-                    phone.Gps(lat, lon, 3);
-                    phone.Wait(1.7);
-                    miles.Add(Shown("MILES"));
-                }
-            }
-            Walk(Line.Take(4));
+            Walk(Line.Take(4), miles);
             phone.Tap("PAUSE");
             Assert.True(ServerSays(Utils.STOPPED_WORKOUTSTATE, 1));
             Assert.DoesNotContain("notification", phone.Screen());
@@ -67,7 +69,7 @@ namespace zalletro.Tests
             Assert.Equal(paused, ShownTime());
             phone.Tap("RESUME");
             Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
-            Walk(Line.Skip(4));
+            Walk(Line.Skip(4), miles);
 
             var map = ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
             Assert.Equal(new[] { 5, 5 }, map.Polylines.Select(p => p.Positions.Count));
@@ -108,14 +110,6 @@ namespace zalletro.Tests
             phone.Tap("START WALKING NOW!");
             TapWhenShown("[Ok]");
             Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
-            void Walk(IEnumerable<(double Lat, double Lon)> fixes)
-            {
-                foreach (var (lat, lon) in fixes)
-                {
-                    phone.Gps(lat, lon, 3);
-                    phone.Wait(1.7);
-                }
-            }
             Walk(Line.Take(3));
             phone.Tap("PAUSE");
             phone.Tap("RESUME");
