@@ -57,6 +57,14 @@ namespace zalletro.Tests
             phone.Tap("MELVETIA");
             Assert.True(phone.WaitFor("- 1 | Dan | Level 6"), phone.Screen());
             Assert.Contains("- 1 | Dan | Level 6\n  - 2 | Bob | Level 4\n  - 3 | Ann | Level 2\n  - 4 | Cat | Level 1\n", phone.Screen());
+            // The pack's button tapped twice, a moment apart: the second load takes the place of the first, still running.
+            var community = (CommunityViewModel)HideableTabbedPage.Instance.CurrentPage.BindingContext;
+            community.ShowYourPackCommand.Execute(null);
+            System.Threading.Thread.Sleep(200);
+            community.ShowYourPackCommand.Execute(null);
+            Assert.True(phone.WaitFor(shelterRanks), phone.Screen());
+            phone.Wait(2);
+            Assert.Equal(3, community.RankData.Count);
             Assert.Empty(phone.Crashes);
         }
 
