@@ -691,7 +691,7 @@ namespace AndroidHost
         }
 
         /// <summary>A fix from the GPS receiver, now, handed to the location manager that the app's context gives out.</summary>
-        public void Gps(double latitude, double longitude, float accuracy = 5)
+        public void Gps(double latitude, double longitude, float accuracy = 5, float speed = 0)
         {
             var manager = (LocationManager)Activity.GetSystemService(Context.LocationService);
             manager.SetTestProviderLocation(LocationManager.GpsProvider, new Location(LocationManager.GpsProvider)
@@ -699,6 +699,7 @@ namespace AndroidHost
                 Latitude = latitude,
                 Longitude = longitude,
                 Accuracy = accuracy,
+                Speed = speed,
                 Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
                 ElapsedRealtimeNanos = SystemClock.ElapsedRealtimeNanos(),
             });

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xunit;
@@ -63,6 +64,34 @@ namespace zalletro.Tests
             Assert.Equal(20, published[1].Coordinates.Accuracy);
             Assert.Equal(2, published[1].Coordinates.SignalStrength);
             Assert.False(location.GPSOnline);
+
+            // StopLocationWatcher (the app going to the background) ends the coarse watcher's fixes too.
+            location.StarCoarseLocationWatcher();
+            phone.Pump();
+            location.StopLocationWatcher();
+            phone.Pump();
+            phone.Gps(48.2382, 16.3738, 10);
+            Assert.Equal(2, published.Count);
+        }
+
+        /// <summary>A fix less than a second after the last keeps its accuracy when the speed grows by 1.5 m/s, and is marked
+        /// unreliable (-1) when it grows by 10.5 m/s, over the 9 m/s² allowed.</summary>
+        [Fact]
+        public void AFixIsMarkedUnreliableOnlyWhenTheSpeedJumps()
+        {
+            var location = StartWithLocationPermission();
+            var published = new List<Coordinates>();
+            DependencyService.Get<IMessenger>().Subscribe<LocationMessage>(this, m => published.Add(m.Location.Coordinates));
+            location.StartLocationWatcher();
+            phone.Pump();
+
+            phone.Gps(48.2082, 16.3738, 5);
+            phone.Wait(0.5);
+            phone.Gps(48.2083, 16.3738, 5, speed: 1.5f);
+            phone.Wait(0.5);
+            phone.Gps(48.2084, 16.3738, 5, speed: 12);
+
+            Assert.Equal(new double?[] { 5, 5, -1 }, published.Select(c => c.Accuracy));
         }
     }
 }

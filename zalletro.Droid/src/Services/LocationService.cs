@@ -166,8 +166,8 @@ namespace zalletro.Droid.Services
 						IsNavigationMode = false;
 						_GPSOnline = false;
 
-						// Stops only the GPS-only provider. A coarse watcher's SmartLocation
-						// updates keep running even though isStarted is cleared.
+						// Stops the GPS-only provider and a coarse watcher's SmartLocation updates.
+						SmartLocation.With(ApplicationContext.Context).Location().Stop();
 						simpleLocationProvider.Stop();
 					}
 				}
@@ -353,9 +353,8 @@ namespace zalletro.Droid.Services
 			if (preAndroidLocation != null)
 			{
 				var speedDiference = androidLocation.Speed - preAndroidLocation.Speed;
-				// Integer division: ages less than 1000 ms apart give 0, which makes the
-				// acceleration infinite or NaN.
-				var timeDiference = (lastTimeMillis - timeMillis) / 1000;
+				// In seconds, with the fraction kept, so fixes less than a second apart count.
+				var timeDiference = (lastTimeMillis - timeMillis) / 1000.0;
 				var acceleration = System.Math.Abs(speedDiference / timeDiference);
 				// An acceleration of 9 m/s² or more marks the fix as unreliable through Accuracy
 				// -1.
