@@ -48,6 +48,9 @@ namespace zalletro.Tests
             }
         }
 
+        /// <summary>The map of the walk page shown.</summary>
+        MapWithOnMapLoadedCallback WalkMap() => ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
+
         [Fact]
         public void AWalkIsTrackedPausedResumedAndSaved()
         {
@@ -71,7 +74,7 @@ namespace zalletro.Tests
             Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
             Walk(Line.Skip(4), miles);
 
-            var map = ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
+            var map = WalkMap();
             Assert.Equal(new[] { 5, 5 }, map.Polylines.Select(p => p.Positions.Count));
             Assert.Equal(Line[0].Lat, map.Pins.Single().Position.Latitude);
             Assert.Equal(map.Polylines[1].Positions.Last(), map.CameraPosition.Target);
@@ -118,7 +121,7 @@ namespace zalletro.Tests
             phone.Start(url, keepData: true);
             phone.Tap("Walk");
             Assert.True(phone.WaitFor("[RESUME]"), phone.Screen());
-            var map = ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
+            var map = WalkMap();
             var workouts = DependencyService.Get<IWorkoutService>();
             var stored = workouts.GetPoints(workouts.GetLastWorkout().WorkoutHistoryId, 0, 0);
             Assert.True(phone.WaitFor(() => map.Polylines.Sum(p => p.Positions.Count) >= stored.Count));
@@ -127,6 +130,29 @@ namespace zalletro.Tests
             Walk(Line.Skip(5).Take(2));
 
             Assert.Equal(new[] { 1, 1, 1, 2, 2, 3, 3 }, workouts.GetPoints(workouts.GetLastWorkout().WorkoutHistoryId, 0, 0).Select(p => p.WorkoutSegment));
+            Assert.Empty(phone.Crashes);
+        }
+
+        /// <summary>The main page made anew during a walk, as sign-up's last step and the login make it: the new walk page
+        /// takes the walk over with its map redrawn, and the old page's map is drawn no more.</summary>
+        [Fact]
+        public void ANewWalkPageTakesTheWalkOverFromTheOldOne()
+        {
+            StartSignedUp();
+            phone.Tap("START WALKING NOW!");
+            TapWhenShown("[Ok]");
+            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            Walk(Line.Take(2));
+            var oldMap = WalkMap();
+            var drawn = oldMap.Polylines.SelectMany(p => p.Positions).ToList();
+
+            phone.App.MainPage = new MasterPage();
+            phone.Tap("Walk");
+            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            Walk(Line.Skip(2).Take(2));
+
+            Assert.Equal(drawn, oldMap.Polylines.SelectMany(p => p.Positions));
+            Assert.Equal(4, WalkMap().Polylines.SelectMany(p => p.Positions).Distinct().Count());
             Assert.Empty(phone.Crashes);
         }
 

@@ -67,6 +67,7 @@ namespace zalletro.Pages
 			{
 				_activeWalkViewModel = activeWorkoutVM;
 				_activeWalkViewModel.ForceRedrawMap = true;
+				_activeWalkViewModel.RemoveMapHandlers();
 			}
 			else
 			{

@@ -1053,6 +1053,19 @@ namespace zalletro.ViewModels
         public bool ForceRedrawMap { get; set; }
 
         /// <summary>
+        /// Drops the map handlers of the page that had this view model before, so that a page
+        /// made anew draws the walk alone and the old page is let go.
+        /// </summary>
+        public void RemoveMapHandlers()
+        {
+            OnAddPointToMapEvent = null;
+            OnNewWookoutEvent = null;
+            OnEndWookoutEvent = null;
+            ResetCameraToAutoControl = null;
+            CaptureMapImage = null;
+        }
+
+        /// <summary>
         /// Re-adds the points of the walk already loaded (same walk number, not saved) without
         /// recomputing totals or status. Runs on a worker thread and hands drawing to PopulateMap,
         /// which is not awaited.
