@@ -48,16 +48,22 @@ namespace zalletro.Tests
             }
         }
 
+        /// <summary>Ann signed up and a walk started from the dashboard, its page showing PAUSE.</summary>
+        void StartWalking()
+        {
+            StartSignedUp();
+            phone.Tap("START WALKING NOW!");
+            TapWhenShown("[Ok]");
+            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+        }
+
         /// <summary>The map of the walk page shown.</summary>
         MapWithOnMapLoadedCallback WalkMap() => ((ActiveWalkPage)((MainTabPage)((NavigationPage)((MasterPage)phone.App.MainPage).Detail).RootPage).CurrentPage).FindByName<MapWithOnMapLoadedCallback>("map");
 
         [Fact]
         public void AWalkIsTrackedPausedResumedAndSaved()
         {
-            StartSignedUp();
-            phone.Tap("START WALKING NOW!");
-            TapWhenShown("[Ok]");
-            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            StartWalking();
             Assert.Equal("page MasterPage > MainTabPage > ActiveWalkPage \"Walk\"", phone.Top);
             WaitForText("notification MelveTia: MelveTia is tracking your walk.");
             Assert.True(ServerSays(Utils.STARTED_WORKOUTSTATE, 1));
@@ -109,10 +115,7 @@ namespace zalletro.Tests
         [Fact]
         public void AWalkCutOffByARestartIsRestoredWholeAndResumesInANewSegment()
         {
-            StartSignedUp();
-            phone.Tap("START WALKING NOW!");
-            TapWhenShown("[Ok]");
-            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            StartWalking();
             Walk(Line.Take(3));
             phone.Tap("PAUSE");
             phone.Tap("RESUME");
@@ -138,10 +141,7 @@ namespace zalletro.Tests
         [Fact]
         public void ANewWalkPageTakesTheWalkOverFromTheOldOne()
         {
-            StartSignedUp();
-            phone.Tap("START WALKING NOW!");
-            TapWhenShown("[Ok]");
-            Assert.True(phone.WaitFor("[PAUSE]"), phone.Screen());
+            StartWalking();
             Walk(Line.Take(2));
             var oldMap = WalkMap();
             var drawn = oldMap.Polylines.SelectMany(p => p.Positions).ToList();
